@@ -133,7 +133,6 @@ public class EnemyController : MonoBehaviour
     readonly string[][] AnimationName =
 {
         //  0           1        2       3       4            5
-/*0 dông  */new string[] { "Cr_Walk", "Cr_hit", "CR_nga", "Cr_attack", "Cr_attack_2", "CR_dung len" },//tho tron                                                0 
 /*1 dông  */new string[] { "Cr_Walk", "Cr_hit", "CR_nga", "Cr_attack", "Cr_attack_2", "CR_dung len" },//tho xanh-tim                                         1
 /*2 dông  */new string[] { "Cr_Walk", "Cr_hit", "CR_nga", "Cr_attack", "Cr_attack_2", "CR_dung len" },//tho la moc                                          2
 /*3 dông  */new string[] { "Chay_Walk", "Chay_hit", "Chay_nga", "Chay_attack", "Chay_attack2", "Chay_dung len" },//tho rung                            3
@@ -829,8 +828,6 @@ public class EnemyController : MonoBehaviour
         }
         if (typeOfEnemy == 29)
         {
-            // These names are compared for type 29, whose attack names are "attack1" and
-            // "attack2", so this branch does not match them.
             if (entry.animation.name == "attack" || entry.animation.name == "attack 2")//khoang cach ly do player
             {
                 currentTime = 0;

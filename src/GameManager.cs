@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's state, shared by every scene through static fields. The object itself sits in the first
-/// scene and loads the saved progress once, before the menu reads it.
+/// scene and loads the saved progress before the menu reads it.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -102,14 +102,11 @@ public class GameManager : MonoBehaviour
         /*60*/ new[] { new[] { 20, 21, 22, 23, 24, 20 }, new[] { 21, 22, 23, 24, 20, 21 }, new[] { 22, 23, 24, 20, 21, 22 }, new[] { 23, 24, 20, 21, 22, 23 }, new[] { 24, 20, 21, 22, 23, 24 }, new[] { 30 } },
     };
 
-    static bool loaded;
-
+    /// <summary>
+    /// The first scene loads once a run, so the saved progress is read once.
+    /// </summary>
     void Awake()
     {
-        if (!loaded)
-        {
-            loaded = true;
-            SaveGameController.LoadGame();
-        }
+        SaveGameController.LoadGame();
     }
 }

@@ -113,12 +113,11 @@ public class SpawnEnemy : MonoBehaviour {
     {
         listTam.Clear();
 
-        // Preloading reads Sinh[crrStage], while spawning reads Sinh[stage - 1].
-        for (int i = 0; i < GameManager.Sinh[crrStage].Length; i++)
+        for (int i = 0; i < GameManager.Sinh[crrStage - 1].Length; i++)
         {
-            for (int j = 0; j < GameManager.Sinh[crrStage][i].Length; j++)
+            for (int j = 0; j < GameManager.Sinh[crrStage - 1][i].Length; j++)
             {
-                IndexEnemy = GameManager.Sinh[crrStage][i][j];
+                IndexEnemy = GameManager.Sinh[crrStage - 1][i][j];
 
                 if (!listTam.Contains(IndexEnemy))
                 {
@@ -366,12 +365,11 @@ public class SpawnEnemy : MonoBehaviour {
     private void InstanceBossEndless(int idBoss, float hs)
     {
 
-        // Position depends on the last random Enemy, not on idBoss.
-        if (Enemy == 27)
+        if (idBoss == 27)
         {
             PosInstance = new Vector3(18, -2, 0);
         }
-        else if (Enemy == 29)
+        else if (idBoss == 29)
         {
             PosInstance = new Vector3(Random.Range(-5, 19), 0, 0);
         }

@@ -27,6 +27,6 @@ public class SystemLose : MonoBehaviour
     /// </summary>
     void OnclickReplay()
     {
-        SceneManager.LoadScene("GamePlay");
+        SceneManager.LoadScene("Gameplay");
     }
 }

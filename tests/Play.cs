@@ -28,7 +28,7 @@ public abstract class Play : IDisposable
         PlayerPrefs.Folder = Folder;
     }
 
-    void Collect(string text, string stack, LogType type) => Lines.Add(type + " " + text);
+    void Collect(string text, string stack, LogType type) => Lines.Add(type + " " + text + " " + stack);
 
     public void Dispose()
     {
@@ -65,6 +65,44 @@ public abstract class Play : IDisposable
         Game.Wait(6);
         Assert.Equal("Gameplay", Engine.SceneName);
     }
+
+    /// <summary>
+    /// Plays as a user does for up to the given seconds, until done: walks to the nearest enemy,
+    /// turns to it (an attack's combo ends first) and taps Attack.
+    /// </summary>
+    protected static void Fight(float seconds, Func<bool> done)
+    {
+        bool right = true;
+        for (float t = 0; t < seconds && !done(); )
+        {
+            float step = 0.2f;
+            Game.Release("Left");
+            Game.Release("Right");
+            GameObject foe = GameManager.AllEnemy.Where(e => e).OrderBy(e => Math.Abs(e.transform.position.x - Hero.transform.position.x)).FirstOrDefault();
+            float dx = foe == null ? 0 : foe.transform.position.x - Hero.transform.position.x;
+            if (foe != null && (dx >= 0) != right)
+            {
+                right = dx >= 0;
+                Game.Press(right ? "Right" : "Left");
+                step = 0.45f;
+            }
+            else if (Math.Abs(dx) > 1) Game.Press(right ? "Right" : "Left");
+            else if (foe != null) Tap("Attack");
+            Game.Wait(step);
+            t += step;
+        }
+    }
+
+    protected static void WaitFor(Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.1f) Game.Wait(0.1f);
+        Assert.True(done(), "still waiting after " + seconds + " s");
+    }
+
+    protected static GameObject Enemy(int type) =>
+        GameManager.AllEnemy.FirstOrDefault(e => e && e.GetComponent<EnemyController>().typeOfEnemy == type);
+
+    protected void NoErrors() { var e = Lines.FirstOrDefault(l => l.StartsWith("Exception")); Assert.True(e == null, e); }
 
     protected static void Tap(string name) => Assert.True(Game.Tap(name), "no button " + name);
 
