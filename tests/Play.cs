@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,16 +17,28 @@ public abstract class Play : IDisposable
     protected readonly List<string> Lines = new List<string>();
     protected readonly string Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>GameManager's fields as a new run of the program starts with them.</summary>
+    static readonly (FieldInfo, object)[] NewPlayer = typeof(GameManager).GetFields(BindingFlags.Static | BindingFlags.Public)
+        .Select(f => (f, Copy(f.GetValue(null)))).ToArray();
+
+    static object Copy(object value) => value is int[] a ? a.Clone() : value is List<GameObject> ? new List<GameObject>() : value;
+
     protected Play()
     {
-        Engine.Reset();
-        typeof(GameManager).TypeInitializer.Invoke(null, null);
-        AudioController.Instance = null;
-        InappController.m_StoreController = null;
-        UnityEngine.Random.InitState(7);
+        NewRun();
         Game.Output = Lines.Add;
         Application.logMessageReceived += Collect;
         PlayerPrefs.Folder = Folder;
+    }
+
+    /// <summary>The program's state as a new run starts it: no objects, no clock, a new player in memory.</summary>
+    protected static void NewRun()
+    {
+        Engine.Reset();
+        foreach (var (field, value) in NewPlayer) field.SetValue(null, Copy(value));
+        AudioController.Instance = null;
+        InappController.m_StoreController = null;
+        UnityEngine.Random.InitState(7);
     }
 
     void Collect(string text, string stack, LogType type) => Lines.Add(type + " " + text + " " + stack);
