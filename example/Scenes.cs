@@ -373,6 +373,8 @@ public static class Scenes
         PlayerController player = Body(hero, hero.AddComponent<PlayerController>(), 0.8f, 1.6f);
         player.target = play;
         player.EffStart = Obj("Start effect", hero);
+        player.EffStart.AddComponent<ParticleRenderer>();
+        SortLayer(player.EffStart, "Effect", 1);
 
         GameObject hud = Obj("Controls");
         GameObject left = Button("Left", hud, player, null, x: -7, y: -4), right = Button("Right", hud, player, null, x: -5, y: -4);

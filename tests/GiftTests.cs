@@ -24,8 +24,7 @@ public class GiftTests : Play
         Assert.Null(GameObject.Find("Gift panel"));
         Assert.Null(GameObject.Find("Gift"));
         Assert.True(Logged("Ads: rewarded video shown"));
-        Game.Start(Folder);
-        Assert.Equal(2100, PlayerPrefs.GetInt("TotalCoin"));
+        Assert.Equal(2100, Saved("TotalCoin"));
     }
 
     [Fact]

@@ -124,5 +124,14 @@ public abstract class Play : IDisposable
     protected static bool Locked(string name) => !GameObject.Find(name).GetComponent<Collider>().enabled;
     protected static PlayerController Hero => Find<PlayerController>("Player");
     protected static float Health => Game.Fill(Find<tk2dClippedSprite>("Health"));
+    /// <summary>What the save file holds for a key.</summary>
+    protected int Saved(string key)
+    {
+        PlayerPrefs.Folder = Folder;
+        return PlayerPrefs.GetInt(key, int.MinValue);
+    }
+
+    protected static float Fill(string bar) => Game.Fill(Find<tk2dClippedSprite>(bar));
+
     protected bool Logged(string part) => Lines.Any(l => l.Contains(part));
 }

@@ -14,7 +14,6 @@ public class WinTests : Play
         Assert.Equal("Win", Text("title"));
         Assert.Equal("4", Text("kills"));
         Assert.Equal(2, GameManager.key_stage);
-        Game.Start(Folder);
-        Assert.Equal(2, PlayerPrefs.GetInt("key_stage"));
+        Assert.Equal(2, Saved("key_stage"));
     }
 }
