@@ -69,7 +69,7 @@ public class PlayerTests : Play
         Assert.Equal("0", Countdown("Skill1"));
         Game.Wait(0.5f);
         Assert.False(Locked("Skill1"));
-        Assert.Null(GameObject.Find("Skill1").transform.Find("countdown").gameObject.activeSelf ? "shown" : null);
+        Assert.False(GameObject.Find("Skill1").transform.Find("countdown").gameObject.activeSelf);
 
         SkeletonGhost ghost = Hero.GetComponentInChildren<SkeletonGhost>();
         Tap("Slide");

@@ -16,7 +16,7 @@ public class StageWindowTests : Play
         Assert.Null(GameObject.Find("btn-stage-10"));
         Assert.False(Locked("btn-stage-13"));
         Assert.True(Locked("btn-stage-14"));
-        Assert.NotNull(GameObject.Find("btn-stage-13").transform.Find("Current").gameObject.activeSelf ? "marked" : null);
+        Assert.True(GameObject.Find("btn-stage-13").transform.Find("Current").gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("Gift"));
         Tap("btn-back");
         Game.Wait(1.3f);
