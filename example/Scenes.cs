@@ -97,15 +97,13 @@ public static class Scenes
         return bar;
     }
 
-    static T Body<T>(GameObject go, T script, float width, float height, float gravity = 1, bool kinematic = false) where T : Component
+    /// <summary>A body standing on the bottom of its box.</summary>
+    static void Body(GameObject go, float width, float height, bool kinematic = false)
     {
-        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
-        body.gravityScale = gravity;
-        body.isKinematic = kinematic;
+        go.AddComponent<Rigidbody2D>().isKinematic = kinematic;
         Collider2D box = go.AddComponent<Collider2D>();
         box.size = new Vector2(width, height);
         box.offset = new Vector2(0, height / 2);
-        return script;
     }
 
     static SkeletonAnimation Skeleton(GameObject go, SkeletonData data, string starting = null, bool loop = false)
@@ -153,7 +151,7 @@ public static class Scenes
             go.tag = tag;
             go.AddComponent<tk2dSprite>();
             add?.Invoke(go);
-            Body(go, go.transform, 0.3f, 0.3f);
+            Body(go, 0.3f, 0.3f);
             Collider2D reach = go.AddComponent<Collider2D>();
             reach.isTrigger = true;
             reach.size = new Vector2(0.6f, 0.6f);
@@ -221,7 +219,8 @@ public static class Scenes
         go.layer = LayerMask.NameToLayer("Enemy");
         Skeleton(go, EnemyData(type));
         bool boss = type >= 25;
-        EnemyController enemy = Body(go, go.AddComponent<EnemyController>(), boss ? 2 : 1, boss ? 3 : 1.6f, kinematic: boss);
+        EnemyController enemy = go.AddComponent<EnemyController>();
+        Body(go, boss ? 2 : 1, boss ? 3 : 1.6f, boss);
         go.AddComponent<SkeletonRagdoll2D>();
         go.AddComponent<ExplosionRagdoll2D>();
         enemy.typeOfEnemy = type;
@@ -370,7 +369,8 @@ public static class Scenes
 
         GameObject hero = Obj("Player", null, 0, -2.3f);
         hero.tag = "Player";
-        PlayerController player = Body(hero, hero.AddComponent<PlayerController>(), 0.8f, 1.6f);
+        PlayerController player = hero.AddComponent<PlayerController>();
+        Body(hero, 0.8f, 1.6f);
         player.target = play;
         player.EffStart = Obj("Start effect", hero);
         player.EffStart.AddComponent<ParticleRenderer>();

@@ -13,8 +13,7 @@ namespace UnityEngine
         public AudioClip clip;
         /// <summary>The clip this source played last.</summary>
         public AudioClip lastPlayed { get; private set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; lastPlayed = clip; }
+        public void Play() => lastPlayed = clip;
         public void PlayOneShot(AudioClip oneShot) => lastPlayed = oneShot;
     }
 
@@ -28,7 +27,6 @@ namespace UnityEngine
     {
         readonly Vector3[] positions = new Vector3[2];
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class TrailRenderer : Renderer { }

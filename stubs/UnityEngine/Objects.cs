@@ -184,8 +184,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform Find(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
         public void Translate(Vector3 translation) => position += rotation * translation;
     }

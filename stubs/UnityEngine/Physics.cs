@@ -7,11 +7,11 @@ namespace UnityEngine
 {
     public class Rigidbody2D : Component
     {
-        public float gravityScale = 1, mass = 1;
+        public float gravityScale = 1;
         public bool isKinematic;
         public Vector2 velocity { get; set; }
         /// <summary>A force acting over one physics step of 0.02 s.</summary>
-        public void AddForce(Vector2 force) => velocity += force / mass * 0.02f;
+        public void AddForce(Vector2 force) => velocity += force * 0.02f;
     }
 
     /// <summary>The 3D collider that makes a button take touches.</summary>
