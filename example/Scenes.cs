@@ -160,10 +160,11 @@ public static class Scenes
         coin = Pickup("Coin", "Coin", go => go.AddComponent<GoldController>());
         buffAttack = Pickup("Attack buff", "Attack");
         buffDefense = Pickup("Defense buff", "Defense");
+        GameObject Flying(string name) => Engine.Prefab(() => { GameObject go = Obj(name); go.AddComponent<Rigidbody2D>().gravityScale = 0; return go; });
         effect = Engine.Prefab(() => Obj("Effect"));
         skeletonEffect = Engine.Prefab(() => { GameObject go = Obj("Skeleton effect"); Skeleton(go, new SkeletonData()); go.AddComponent<Rigidbody2D>().gravityScale = 0; return go; });
-        projectile = Engine.Prefab(() => { GameObject go = Obj("Projectile"); go.AddComponent<Rigidbody2D>().gravityScale = 0; return go; });
-        arrow = Engine.Prefab(() => { GameObject go = Obj("Arrow"); go.AddComponent<Rigidbody2D>().gravityScale = 0; return go; });
+        projectile = Flying("Projectile");
+        arrow = Flying("Arrow");
         bomb = Engine.Prefab(() => { GameObject go = Obj("Bomb"); go.AddComponent<Rigidbody2D>(); return go; });
         laser = Engine.Prefab(() => Laser("Laser"));
         laserCore = Engine.Prefab(() => Laser("Laser core"));

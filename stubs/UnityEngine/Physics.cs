@@ -64,7 +64,8 @@ namespace UnityEngine
         {
             if (dt <= 0) return;
             List<Collider2D> all = Colliders();
-            List<Collider2D> statics = all.Where(c => !c.isTrigger && c.GetComponent<Rigidbody2D>() == null).ToList();
+            var moving = new HashSet<Collider2D>(all.Where(c => c.GetComponent<Rigidbody2D>() != null));
+            var statics = new HashSet<Collider2D>(all.Where(c => !c.isTrigger && !moving.Contains(c)));
             foreach (Rigidbody2D body in Engine.Live().SelectMany(g => g.components.OfType<Rigidbody2D>()).Where(b => !b.destroyed).ToList())
             {
                 if (!body.isKinematic) body.velocity += new Vector2(0, gravity * body.gravityScale * dt);
@@ -76,13 +77,13 @@ namespace UnityEngine
             }
             var touching = new HashSet<(Collider2D, Collider2D)>();
             var overlapping = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Collider2D a in all)
+            foreach (Collider2D a in moving)
                 foreach (Collider2D b in all)
                 {
-                    if (a.gameObject == b.gameObject || a.GetComponent<Rigidbody2D>() == null) continue;
+                    if (a.gameObject == b.gameObject) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
-                        if ((b.GetComponent<Rigidbody2D>() == null || a.GetHashCode() < b.GetHashCode()) && a.Touches(b, 0)) overlapping.Add((a, b));
+                        if ((!moving.Contains(b) || a.GetHashCode() < b.GetHashCode()) && a.Touches(b, 0)) overlapping.Add((a, b));
                     }
                     else if (statics.Contains(b) && a.Touches(b, 0.01f)) touching.Add((a, b));
                 }
