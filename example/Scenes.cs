@@ -221,7 +221,8 @@ public static class Scenes
         Skeleton(go, EnemyData(type));
         bool boss = type >= 25;
         EnemyController enemy = go.AddComponent<EnemyController>();
-        Body(go, boss ? 2 : 1, boss ? 3 : 1.6f, boss);
+        // Boss 28 sinks and rises by its own tween, so only it is kept out of the physics.
+        Body(go, boss ? 2 : 1, boss ? 3 : 1.6f, type == 28);
         go.AddComponent<SkeletonRagdoll2D>();
         go.AddComponent<ExplosionRagdoll2D>();
         enemy.typeOfEnemy = type;
@@ -421,7 +422,6 @@ public static class Scenes
         player.Tinker = tinker;
 
         GameObject clone = Obj("Clone", null, 0, -2.3f, active: false);
-        clone.tag = "Player";
         Skeleton(clone, HeroClips());
         PlayerZedController zed = clone.AddComponent<PlayerZedController>();
         zed.isright = true;

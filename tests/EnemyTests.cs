@@ -1,4 +1,5 @@
 using System.Linq;
+using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
@@ -47,5 +48,55 @@ public class EnemyTests : Play
         Assert.True(GameManager.isBossDeath);
         Assert.Equal(11, GameManager.key_stage);
         NoErrors();
+    }
+
+    [Fact]
+    public void AKnockedDownEnemyComesBackToTheHeroAndIsHitAgain()
+    {
+        StartPlayed(keyStage: 12, level: 10, weapon: 0, more: new[] { ("levelUpgrade0", 0) });
+        ToStage(2, 12);
+        WaitFor(() => GameManager.AllEnemy.Any(e => e && Mathf.Abs(e.transform.position.x - Hero.transform.position.x) < 1.5f), 20);
+        string Clip(GameObject e) => e.GetComponent<SkeletonAnimation>().AnimationName ?? "";
+        GameObject down = null;
+        for (int i = 0; i < 100 && down == null; i++)
+        {
+            Tap("Attack");
+            Game.Wait(0.1f);
+            down = GameManager.AllEnemy.FirstOrDefault(e => e && Clip(e).EndsWith("nga"));
+        }
+        WaitFor(() => Clip(down).Contains("dung"), 5);
+        EnemyController enemy = down.GetComponent<EnemyController>();
+        float health = enemy.HealthMaxEnemy;
+        for (int i = 0; i < 40 && enemy.HealthMaxEnemy == health; i++)
+        {
+            Tap("Attack");
+            Game.Wait(0.25f);
+        }
+        Assert.True(enemy.HealthMaxEnemy < health);
+    }
+
+    [Fact]
+    public void WithTheCloneOutEnemiesKeepHittingTheHero()
+    {
+        StartPlayed(keyStage: 12, level: 10, weapon: 9);
+        ToStage(2, 12);
+        Tap("Skill2");
+        Game.Wait(1);
+        Assert.NotNull(GameObject.Find("Clone"));
+        float full = Hero.HealthMaxPlayer;
+        WaitFor(() => Hero.HealthMaxPlayer < full, 15);
+        NoErrors();
+    }
+
+    [Fact]
+    public void ABossStandsOnTheGroundWithinTheCombosReach()
+    {
+        StartPlayed(keyStage: 20, level: 89, weapon: 0);
+        ToStage(2, 20);
+        Fight(120, () => Enemy(26) != null);
+        EnemyController boss = Enemy(26).GetComponent<EnemyController>();
+        float health = boss.HealthMaxEnemy;
+        Fight(60, () => boss.HealthMaxEnemy < health);
+        Assert.True(boss.HealthMaxEnemy < health);
     }
 }

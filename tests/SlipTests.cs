@@ -36,7 +36,7 @@ public class SlipTests : Play
         Game.Wait(6);
         Fight(400, () => Enemy(27) != null);
         NoErrors();
-        Assert.Equal(new Vector3(18, -2, 0).ToString(), Enemy(27).transform.position.ToString());
+        Assert.Equal(18, Enemy(27).transform.position.x);
     }
 
     [Fact]

@@ -72,6 +72,13 @@ namespace Spine
             return current = new TrackEntry { animation = a, loop = loop };
         }
 
+        /// <summary>A handler that throws is logged, and the animation goes on.</summary>
+        static void Raise(Action raise)
+        {
+            try { raise(); }
+            catch (Exception ex) { Debug.LogException(ex); }
+        }
+
         /// <summary>Plays dt seconds: events whose time is passed fire, then Complete at each end.</summary>
         internal void Update(float dt)
         {
@@ -82,11 +89,11 @@ namespace Spine
             {
                 foreach (Spine.Event ev in e.animation.events.Where(ev => ev.time > from && ev.time <= Math.Min(to, length)).ToList())
                 {
-                    Event?.Invoke(e, ev);
+                    Raise(() => Event?.Invoke(e, ev));
                     if (current != e) return;
                 }
                 bool ends = from < length && to >= length;
-                if (ends) Complete?.Invoke(e);
+                if (ends) Raise(() => Complete?.Invoke(e));
                 if (!e.loop || to < length || length <= 0) { e.time = to; return; }
                 to -= length;
                 from = -1;

@@ -73,7 +73,7 @@ namespace UnityEngine
                 if (body.isKinematic) continue;
                 foreach (Collider2D box in all.Where(c => c.gameObject == body.gameObject && !c.isTrigger))
                     foreach (Collider2D wall in statics.Where(s => box.Touches(s, 0)))
-                        PushOut(body, box, wall);
+                        PushOut(body, box, wall, dt);
             }
             var touching = new HashSet<(Collider2D, Collider2D)>();
             var overlapping = new HashSet<(Collider2D, Collider2D)>();
@@ -101,13 +101,20 @@ namespace UnityEngine
             triggers = overlapping;
         }
 
-        static void PushOut(Rigidbody2D body, Collider2D box, Collider2D wall)
+        /// <summary>Moves the body out of the wall; resting on it, it loses sideways speed as the default friction (0.4) would.</summary>
+        static void PushOut(Rigidbody2D body, Collider2D box, Collider2D wall, float dt)
         {
             float up = wall.Max.y - box.Min.y, down = box.Max.y - wall.Min.y;
             float right = wall.Max.x - box.Min.x, left = box.Max.x - wall.Min.x;
             float least = new[] { up, down, right, left }.Min();
             Vector2 v = body.velocity;
-            if (least == up) { body.transform.position += new Vector3(0, up); if (v.y < 0) v.y = 0; }
+            if (least == up)
+            {
+                body.transform.position += new Vector3(0, up);
+                if (v.y < 0) v.y = 0;
+                float slow = 0.4f * -gravity * body.gravityScale * dt;
+                v.x = v.x > 0 ? System.Math.Max(0, v.x - slow) : System.Math.Min(0, v.x + slow);
+            }
             else if (least == down) { body.transform.position -= new Vector3(0, down); if (v.y > 0) v.y = 0; }
             else if (least == right) { body.transform.position += new Vector3(right, 0); if (v.x < 0) v.x = 0; }
             else { body.transform.position -= new Vector3(left, 0); if (v.x > 0) v.x = 0; }
