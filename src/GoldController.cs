@@ -26,9 +26,10 @@ public class GoldController : MonoBehaviour
     {
         if (isMagnet)
         {
-            // Starts a new DOMove every frame while isMagnet is set; each tween re-aims at the
-            // total counter.
+            // One DOMove to the total counter: the script stops updating once the coin is on its
+            // way, so the coin pays once.
             CoinFly();
+            enabled = false;
         }
     }
 

@@ -347,11 +347,12 @@ public class PlayerController : MonoBehaviour {
 
     /// <summary>
     /// Starts the animation only when it differs from the current one, so the per-frame calls in
-    /// Update do not restart a loop.
+    /// Update do not restart a loop. A finished one-shot starts again, as the first combo step
+    /// after a knock-back needs.
     /// </summary>
     void SetAnim(string nameAnim, bool loop)
     {
-        if (skeletonAnimationHead.AnimationName != nameAnim)
+        if (skeletonAnimationHead.AnimationName != nameAnim || !loop && skeletonAnimationHead.state.GetCurrent(0).IsComplete)
         {
             skeletonAnimationHead.state.SetAnimation(0, nameAnim, loop);
         }
@@ -392,9 +393,9 @@ public class PlayerController : MonoBehaviour {
     public void OnclickAttack()
     {
         
-		// Taps are ignored during slides and weapon 8's final hit. Each accepted tap clears
-		// isComplete, which lets Update play the next combo step.
-		if (!isSlide&&!isAtk4) {
+		// Taps are ignored during skills, slides and weapon 8's final hit. Each accepted tap
+		// clears isComplete, which lets Update play the next combo step.
+		if (!isSlide&&!isAtk4&&!skill1&&!skill2) {
             attack = true;
 			GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             isComplete = false;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,16 +16,18 @@ public class CoinTests : Play
     }
 
     [Fact]
-    public void ATouchedCoinFliesToTheCounterAndCountsForTheStageAndTheTotal()
+    public void TouchedCoinsFlyToTheCounterAndCountForTheStageAndTheTotal()
     {
         GameObject coin = KillForACoin();
+        Game.Wait(0.3f);
+        GoldController[] drop = Object.FindObjectsOfType<GoldController>();
         string toward = coin.transform.position.x < Hero.transform.position.x ? "Left" : "Right";
         Game.Press(toward);
         WaitFor(() => coin.GetComponent<GoldController>().isMagnet, 3);
         Game.Release(toward);
-        WaitFor(() => coin == null, 2);
-        Assert.Equal(20, GameManager.TotalgoldStage);
-        Assert.Equal(25, GameManager.TotalCoin);
+        WaitFor(() => drop.All(c => c == null), 2);
+        Assert.Equal(20 * drop.Length, GameManager.TotalgoldStage);
+        Assert.Equal(5 + 20 * drop.Length, GameManager.TotalCoin);
     }
 
     [Fact]
@@ -45,5 +49,20 @@ public class CoinTests : Play
         Game.Wait(2.4f);
         Assert.False(coin);
         Assert.Equal(0, GameManager.TotalgoldStage);
+    }
+
+    [Fact]
+    public void EveryCoinThatFliesToTheCounterPaysOnce()
+    {
+        StartPlayed(keyStage: 21, level: 30, weapon: 3, more: new[] { ("Dog", 1) });
+        ToMap();
+        Tap("btn-endless");
+        Game.Wait(6);
+        var flown = new HashSet<GoldController>();
+        bool Flying() { flown.UnionWith(Object.FindObjectsOfType<GoldController>().Where(c => c.isMagnet)); return false; }
+        Fight(90, Flying);
+        for (int i = 0; i < 90; i++) { Flying(); Game.Wait(0.1f); }
+        Assert.NotEmpty(flown);
+        Assert.Equal(flown.Count * 70, GameManager.TotalgoldStage);
     }
 }

@@ -168,4 +168,36 @@ public class PlayerTests : Play
         Game.Wait(19);
         Assert.Null(GameObject.Find("Clone"));
     }
+
+    [Fact]
+    public void AnAttackTappedAsASkillStartsWaitsForTheSkill()
+    {
+        StartPlayed();
+        ToStage(1, 1);
+        Tap("Skill1");
+        Tap("Attack");
+        Game.Wait(1.5f);
+        Tap("Attack");
+        Game.Wait(0.1f);
+        Assert.Equal("attack1", Hero.GetComponentInChildren<SkeletonAnimation>().AnimationName);
+    }
+
+    [Fact]
+    public void AnAttackTappedDuringAKnockBackPlaysWhenItEnds()
+    {
+        StartPlayed();
+        ToStage(1, 1);
+        Tap("Attack");
+        Game.Wait(0.1f);
+        // A boss's knock-back lands during attack1, which ends while it lasts.
+        Hero.isBanra = true;
+        Game.Wait(0.5f);
+        Tap("Attack");
+        Hero.isBanra = false;
+        Game.Wait(1);
+        float x = Hero.transform.position.x;
+        Game.Press("Right");
+        Game.Wait(0.5f);
+        Assert.True(Hero.transform.position.x > x + 1);
+    }
 }

@@ -52,6 +52,8 @@ namespace Spine
         public Animation animation;
         public bool loop;
         internal float time = -1;
+        /// <summary>A one-shot that has played to its end.</summary>
+        public bool IsComplete => time >= animation.duration;
     }
 
     public delegate void TrackEntryDelegate(TrackEntry entry);
@@ -65,6 +67,8 @@ namespace Spine
         public event TrackEntryEventDelegate Event;
 
         public AnimationState(SkeletonData data) { this.data = data; }
+
+        public TrackEntry GetCurrent(int trackIndex) => current;
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
