@@ -13,6 +13,7 @@ public static class Scenes
     public const string First = "Splash";
     static bool registered;
     static GameObject coin, buffAttack, buffDefense, arrow, bomb, laser, laserCore, effect, skeletonEffect, projectile, hand;
+    static GameObject hitArea, fallingHit, bossProjectile;
 
     /// <summary>The animations each enemy type plays, by typeOfEnemy.</summary>
     static readonly string[][] EnemyClips =
@@ -162,10 +163,13 @@ public static class Scenes
         buffDefense = Pickup("Defense buff", "Defense");
         GameObject Flying(string name) => Engine.Prefab(() => { GameObject go = Obj(name); go.AddComponent<Rigidbody2D>().gravityScale = 0; return go; });
         effect = Engine.Prefab(() => Obj("Effect"));
-        skeletonEffect = Engine.Prefab(() => { GameObject go = Obj("Skeleton effect"); Skeleton(go, new SkeletonData()); go.AddComponent<Rigidbody2D>().gravityScale = 0; return go; });
-        projectile = Flying("Projectile");
-        arrow = Flying("Arrow");
-        bomb = Engine.Prefab(() => { GameObject go = Obj("Bomb"); go.AddComponent<Rigidbody2D>(); return go; });
+        hitArea = Engine.Prefab(() => Hit(Obj("Hit area"), false));
+        fallingHit = Engine.Prefab(() => { GameObject go = Obj("Falling hit"); go.AddComponent<Rigidbody2D>(); return Hit(go, false); });
+        skeletonEffect = Engine.Prefab(() => { GameObject go = Obj("Skeleton effect"); Skeleton(go, new SkeletonData()); go.AddComponent<Rigidbody2D>().gravityScale = 0; return Hit(go, false); });
+        projectile = Hit(Flying("Projectile"), false);
+        bossProjectile = Flying("Boss projectile");
+        arrow = Hit(Flying("Arrow"), true);
+        bomb = Engine.Prefab(() => { GameObject go = Obj("Bomb"); Body(go, 0.4f, 0.4f); return Hit(go, true); });
         laser = Engine.Prefab(() => Laser("Laser"));
         laserCore = Engine.Prefab(() => Laser("Laser core"));
         hand = Engine.Prefab(() => { GameObject go = Obj("Hand"); go.AddComponent<HandController>(); return go; });
@@ -197,6 +201,16 @@ public static class Scenes
             int type = i;
             Resources.Add("Enemy/" + i, Engine.Prefab(() => Enemy(type)));
         }
+    }
+
+    /// <summary>A shot's hit (HitController) on a trigger box: the hero's, or an enemy's.</summary>
+    static GameObject Hit(GameObject go, bool ofEnemy)
+    {
+        Collider2D box = go.AddComponent<Collider2D>();
+        box.isTrigger = true;
+        box.size = new Vector2(0.5f, 0.5f);
+        go.AddComponent<HitController>().isEnemy = ofEnemy;
+        return go;
     }
 
     static GameObject Laser(string name)
@@ -232,7 +246,7 @@ public static class Scenes
         enemy.Bom = bomb;
         enemy.Laze = laser;
         enemy.childLaze = laserCore;
-        enemy.EffHitOfBoss4 = projectile;
+        enemy.EffHitOfBoss4 = bossProjectile;
         enemy.EffSkillUltoBoss4 = effect;
         enemy.effHitlaze = effect;
         enemy.blood = effect;
@@ -408,7 +422,9 @@ public static class Scenes
         }
         player.HandTutorial = hands;
 
-        player.Effskill2Cloud = player.Effskill2Katana = player.EffOfBuffHealth = player.EffOfLevelUp = effect;
+        player.EffOfBuffHealth = player.EffOfLevelUp = effect;
+        player.Effskill2Cloud = hitArea;
+        player.Effskill2Katana = fallingHit;
         player.tangAttack = player.tangDefense = effect;
         player.Effskill1Cloud = player.Bullet1Cross = player.Bullet2Cross = player.Effskill22Cross = projectile;
         player.Effskill1Cross = player.Effskill2Cross = player.Effskill2Claw = projectile;

@@ -958,6 +958,7 @@ public class EnemyController : MonoBehaviour
                 // Ranged types spawn the arrow at a child named after the event and push it 400
                 // toward the player; leftward arrows are mirrored with scale -1.
                 GameObject _boss = Instantiate(Bow, transform.Find(e.Data.Name).transform.position, Quaternion.identity); ;
+                _boss.GetComponent<HitController>().damageEnemy = damageEnemy;
                 if (transform.position.x < _target.transform.position.x)
                 {
                     _boss.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400);
@@ -1010,6 +1011,7 @@ public class EnemyController : MonoBehaviour
             else if (entry.animation.name == "attack3")
             {
                 GameObject _boss = Instantiate(Bom, transform.Find("attack").transform.position, Quaternion.identity);
+                _boss.GetComponent<HitController>().damageEnemy = damageEnemy;
                 GameManager.AllBoom.Add(_boss);
                 float angle = 30f;
                 Vector3 dir = Quaternion.AngleAxis(angle, Vector3.forward) * new Vector3(0, 1, 1);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
@@ -98,5 +99,23 @@ public class EnemyTests : Play
         float health = boss.HealthMaxEnemy;
         Fight(60, () => boss.HealthMaxEnemy < health);
         Assert.True(boss.HealthMaxEnemy < health);
+    }
+
+    [Fact]
+    public void Boss27sBombTakesItsDamageOffTheHeroItTouches()
+    {
+        StartPlayed(keyStage: 30, level: 89, weapon: 9);
+        ToStage(3, 30);
+        Fight(200, () => Enemy(27) != null);
+        WaitFor(() => GameManager.AllEnemy.Count(e => e) == 1, 100);
+        EnemyController boss = Enemy(27).GetComponent<EnemyController>();
+        var drops = new List<float>();
+        for (int f = 0; f < 300; f++)
+        {
+            float health = Hero.HealthMaxPlayer;
+            Game.Wait(Game.Frame);
+            drops.Add(health - Hero.HealthMaxPlayer);
+        }
+        Assert.Contains(boss.damageEnemy, drops);
     }
 }

@@ -200,4 +200,18 @@ public class PlayerTests : Play
         Game.Wait(0.5f);
         Assert.True(Hero.transform.position.x > x + 1);
     }
+
+    [Fact]
+    public void TheGunsShotTakesHealthOffAnEnemyInFront()
+    {
+        StartPlayed(weapon: 6);
+        ToStage(1, 1);
+        float Ahead(GameObject e) => e.transform.position.x - Hero.transform.position.x;
+        WaitFor(() => GameManager.AllEnemy.Any(e => e && Ahead(e) > 2 && Ahead(e) < 4), 20);
+        EnemyController foe = GameManager.AllEnemy.First(e => e && Ahead(e) > 2 && Ahead(e) < 4).GetComponent<EnemyController>();
+        float health = foe.HealthMaxEnemy;
+        Tap("Attack");
+        Game.Wait(0.5f);
+        Assert.Equal(health - Hero.damagePlayer, foe.HealthMaxEnemy);
+    }
 }
