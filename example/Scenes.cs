@@ -62,6 +62,7 @@ public static class Scenes
         Engine.AddScene("SelectMap", SelectMap);
         Engine.AddScene("Loading", Loading);
         Engine.AddScene("Gameplay", Gameplay);
+        Engine.AddScene("shop", Shop);
     }
 
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true)
@@ -359,6 +360,17 @@ public static class Scenes
         Button("btn-no-thanks", gift, (Component)window, "OnclickNothank");
         window.systemGift = gift;
         return go;
+    }
+
+    static void Shop()
+    {
+        ShopController shop = Obj("Shop").AddComponent<ShopController>();
+        string[] products = { "7000", "40000", "90000", "200000", "450000", "fairy" };
+        for (int i = 0; i < products.Length; i++)
+            Button("btn-buy-" + products[i], null, shop, "onClickBuy", x: -5 + 2 * i).AddComponent<SelectItem>().index = i;
+        Button("btn-restore", null, shop, "onClickRestore", y: -3);
+        Button("btn-back", null, shop, "onClickBack", x: -7, y: 4);
+        shop.texhMeshTotalCoin = Text("coins", null);
     }
 
     static void Loading()

@@ -41,7 +41,7 @@ public class MapTests : Play
     }
 
     [Fact]
-    public void AfterTheFirstStageTheTutorialPointsAtTheShop()
+    public void AfterTheFirstStageTheTutorialGoesThroughTheShopToStageTwo()
     {
         Start(("Tutorial", 1), ("key_stage", 2), ("levelUpgrade4", 5));
         ToMap();
@@ -49,9 +49,16 @@ public class MapTests : Play
         Assert.Equal(0, GameManager.indexVukhi);
         Assert.Equal(-1, GameManager.levelUpgrade[4]);
         Tap("btn-go-shop");
-        Game.Wait(0.3f);
-        Assert.True(Logged("Scene 'shop' couldn't be loaded"));
+        Game.Wait(0.5f);
+        Assert.Equal("shop", Engine.SceneName);
+        Tap("btn-back");
+        Game.Wait(0.5f);
         Assert.Equal("SelectMap", Engine.SceneName);
+        Assert.Equal(2, Saved("Tutorial"));
+        Tap("btn-select-map-1");
+        Game.Wait(1.5f);
+        Assert.False(Locked("btn-stage-2"));
+        Assert.True(Locked("btn-stage-1"));
     }
 
     [Fact]

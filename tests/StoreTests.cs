@@ -1,18 +1,24 @@
+using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
 public class StoreTests : Play
 {
     [Fact]
-    public void TheStoreStartsButAnUnpaidPurchaseGivesNothingAndRestoreIsNotOfferedHere()
+    public void TheShopsBuyComesBackUnpaidAndGivesNothingAndRestoreIsNotOfferedHere()
     {
-        Start();
+        Start(("Tutorial", 4));
+        ToMap();
+        Tap("btn-go-shop");
+        Game.Wait(0.5f);
+        Assert.Equal("shop", Engine.SceneName);
+        Tap("btn-buy-fairy");
+        Assert.True(Logged("OnPurchaseFailed: FAIL. Product: '" + InappController._fairy));
+        Assert.Equal(0, GameManager.Tinker);
+        Tap("btn-buy-7000");
         Game.Wait(0.1f);
-        Assert.True(InappController.IsInitialized());
-        InappController.Buy(InappController._7000gold);
-        Assert.True(Logged("OnPurchaseFailed: FAIL. Product: '" + InappController._7000gold));
-        Assert.Equal(0, GameManager.TotalCoin);
-        InappController.RestorePurchases();
+        Assert.Equal("0", Text("coins"));
+        Tap("btn-restore");
         Assert.True(Logged("RestorePurchases FAIL. Not supported on this platform"));
     }
 
