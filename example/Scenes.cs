@@ -267,7 +267,6 @@ public static class Scenes
         AudioController sound = audio.AddComponent<AudioController>();
         sound.MusicBackground = audio.AddComponent<AudioSource>();
         sound.MusicBackground.clip = new AudioClip("music");
-        sound.MusicBackground.loop = true;
         sound.SoundEffect = audio.AddComponent<AudioSource>();
         foreach (var clip in typeof(AudioController).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
             clip.SetValue(sound, new AudioClip(clip.Name));

@@ -39,15 +39,37 @@ public class AdsVideoController : MonoBehaviour
     }
 
     /// <summary>
-    /// BonusGift 0 pays the coins the gift's label shows: 1000 per ten stages of key_stage, 8000
-    /// past stage 50.
+    /// BonusGift 0 pays the coins the gift's label shows for the key_stage band, as GiftController
+    /// writes them.
     /// </summary>
     static void GiveGift()
     {
         if (GameManager.BonusGift == 0)
         {
-            int band = (GameManager.key_stage - 1) / 10;
-            GameManager.TotalCoin += band < 5 ? (band + 1) * 1000 : 8000;
+            if (GameManager.key_stage <= 10)
+            {
+                GameManager.TotalCoin += 1000;
+            }
+            else if (GameManager.key_stage > 10 && GameManager.key_stage <= 20)
+            {
+                GameManager.TotalCoin += 2000;
+            }
+            else if (GameManager.key_stage > 20 && GameManager.key_stage <= 30)
+            {
+                GameManager.TotalCoin += 3000;
+            }
+            else if (GameManager.key_stage > 30 && GameManager.key_stage <= 40)
+            {
+                GameManager.TotalCoin += 4000;
+            }
+            else if (GameManager.key_stage > 40 && GameManager.key_stage <= 50)
+            {
+                GameManager.TotalCoin += 5000;
+            }
+            else
+            {
+                GameManager.TotalCoin += 8000;
+            }
             SaveGameController.SaveGame();
         }
     }

@@ -102,7 +102,7 @@ public class EnemyTests : Play
     }
 
     [Fact]
-    public void Boss27sBombTakesItsDamageOffTheHeroItTouches()
+    public void Boss27sBombTakesItsDamageOffTheHeroItTouchesAndItsLaserIsDrawnOnTheEffectLayer()
     {
         StartPlayed(keyStage: 30, level: 89, weapon: 9);
         ToStage(3, 30);
@@ -117,5 +117,12 @@ public class EnemyTests : Play
             drops.Add(health - Hero.HealthMaxPlayer);
         }
         Assert.Contains(boss.damageEnemy, drops);
+
+        // Farther than 13 the boss aims its laser, drawn on the effect layer.
+        Game.Press("Left");
+        WaitFor(() => GameObject.Find("Laser(Clone)") != null, 10);
+        Game.Wait(Game.Frame);
+        LineRenderer laser = Find<LineRenderer>("Laser(Clone)");
+        Assert.Equal(("Effect", 5), (laser.sortingLayerName, laser.sortingOrder));
     }
 }

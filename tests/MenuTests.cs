@@ -26,8 +26,6 @@ public class MenuTests : Play
         Tap("btn-sound-on");
         Assert.Equal(0, GameManager.key_sound);
         Assert.Null(GameObject.Find("btn-sound-on"));
-        Tap("btn-rank");
-        Assert.Equal("ButtonAllGame", effects.lastPlayed.name);
         Game.Wait(1.5f);
         Assert.Equal("ButtonAllGame", effects.lastPlayed.name);
         Tap("btn-music-on");

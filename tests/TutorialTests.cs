@@ -29,6 +29,10 @@ public class TutorialTests : Play
         Game.Release("Right");
         Assert.Equal(2, GameManager.number_tutorial);
         Assert.False(Locked("Attack"));
+        Transform bob = GameObject.Find("Hand 2").transform;
+        var ys = new System.Collections.Generic.List<float>();
+        for (int i = 0; i < 30; i++) { Game.Wait(Game.Frame); ys.Add(bob.position.y); }
+        Assert.Equal(0.3f, System.Linq.Enumerable.Max(ys) - System.Linq.Enumerable.Min(ys), 1);
         Tap("Attack");
         Assert.Equal(3, GameManager.number_tutorial);
         Assert.True(Locked("Attack"));

@@ -9,7 +9,7 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InBack, OutBack, OutQuad, OutQuint, OutCirc }
+    public enum Ease { Linear, InBack, OutBack, OutQuad, OutQuint, OutCirc }
     public enum LoopType { Restart, Yoyo }
     public enum RotateMode { Fast, FastBeyond360 }
 
@@ -169,11 +169,9 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         /// <summary>Accepts null, like the real extension.</summary>
-        public static void Kill(this Tween t, bool complete = false)
+        public static void Kill(this Tween t, bool complete)
         {
-            if (t == null || t.killed) return;
-            t.killed = true;
-            if (complete) { t.Show(t.duration); t.onComplete?.Invoke(); }
+            if (t != null) t.killed = true;
         }
     }
 }

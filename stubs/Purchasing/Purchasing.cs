@@ -7,10 +7,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, ProductUnavailable, Unknown }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum InitializationFailureReason { }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public interface IStoreListener
     {
@@ -34,7 +34,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class Product
@@ -66,7 +65,7 @@ namespace UnityEngine.Purchasing
         public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type } });
+            products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id } });
             return this;
         }
     }
@@ -83,7 +82,6 @@ namespace UnityEngine.Purchasing
     public sealed class FakeStore : IStoreController, IExtensionProvider, IAppleExtensions
     {
         static bool payNext;
-        static int transactions;
         readonly IStoreListener listener;
         public ProductCollection products { get; }
 
@@ -100,7 +98,7 @@ namespace UnityEngine.Purchasing
                 return;
             }
             payNext = false;
-            product.receipt = "{\"Store\":\"fake\",\"TransactionID\":\"" + ++transactions + "\",\"ProductId\":\"" + product.definition.id + "\"}";
+            product.receipt = "receipt of " + product.definition.id;
             listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
         }
 

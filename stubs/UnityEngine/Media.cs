@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): sound and renderers. Nothing is heard or drawn; they
-// keep the state the scripts set.
+// keep the state the scripts set. AudioSource.lastPlayed serves the tests alone.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -9,7 +9,7 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
-        public bool mute, loop;
+        public bool mute;
         public AudioClip clip;
         /// <summary>The clip this source played last.</summary>
         public AudioClip lastPlayed { get; private set; }
