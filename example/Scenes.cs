@@ -168,7 +168,7 @@ public static class Scenes
         fallingHit = Engine.Prefab(() => { GameObject go = Obj("Falling hit"); go.AddComponent<Rigidbody2D>(); return Hit(go, false); });
         skeletonEffect = Engine.Prefab(() => { GameObject go = Obj("Skeleton effect"); Skeleton(go, new SkeletonData()); go.AddComponent<Rigidbody2D>().gravityScale = 0; return Hit(go, false); });
         projectile = Hit(Flying("Projectile"), false);
-        bossProjectile = Flying("Boss projectile");
+        bossProjectile = Hit(Flying("Boss projectile"), true);
         arrow = Hit(Flying("Arrow"), true);
         bomb = Engine.Prefab(() => { GameObject go = Obj("Bomb"); Body(go, 0.4f, 0.4f); return Hit(go, true); });
         laser = Engine.Prefab(() => Laser("Laser"));

@@ -878,6 +878,7 @@ public class EnemyController : MonoBehaviour
                     // Spawns one of three projectiles per cycle; HitOfBoss4 1, 2, 3 fires
                     // down-left, straight down and down-right, and len resets it.
                     GameObject _boss = Instantiate(EffHitOfBoss4, transform.position + new Vector3(1.6f, 2.5f, 0), Quaternion.identity);
+                    _boss.GetComponent<HitController>().damageEnemy = damageEnemy;
                     HitOfBoss4++;
                     if (HitOfBoss4 == 1)
                     {

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The hit a shot carries. A shot of the hero or of the clone hits the enemy it touches with the
-/// hero's damagePlayer; an enemy's arrow or bomb hits the hero with the damageEnemy of the enemy
-/// that fired it. Either is gone on its hit.
+/// hero's damagePlayer; an enemy's arrow, bomb or boss shot hits the hero with the damageEnemy of
+/// the enemy that fired it. Either is gone on its hit.
 /// </summary>
 public class HitController : MonoBehaviour
 {

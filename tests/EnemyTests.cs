@@ -125,4 +125,22 @@ public class EnemyTests : Play
         LineRenderer laser = Find<LineRenderer>("Laser(Clone)");
         Assert.Equal(("Effect", 5), (laser.sortingLayerName, laser.sortingOrder));
     }
+
+    [Fact]
+    public void Boss28sShotTakesItsDamageOffTheHeroItTouches()
+    {
+        StartPlayed(keyStage: 40, level: 89, weapon: 9);
+        ToStage(4, 40);
+        Fight(300, () => Enemy(28) != null);
+        EnemyController boss = Enemy(28).GetComponent<EnemyController>();
+        bool hurtByShot = false;
+        for (int f = 0; f < 1500 && !hurtByShot; f++)
+        {
+            HitController[] shots = Object.FindObjectsOfType<HitController>().Where(s => s.gameObject.name == "Boss projectile(Clone)").ToArray();
+            float health = Hero.HealthMaxPlayer;
+            Game.Wait(Game.Frame);
+            hurtByShot = health - Hero.HealthMaxPlayer == boss.damageEnemy && shots.Any(s => s == null);
+        }
+        Assert.True(hurtByShot);
+    }
 }
