@@ -338,11 +338,12 @@ public class EnemyController : MonoBehaviour
         }
         if (isdeath == false)//ko dung den th trong
         {
-            // With no player within 25 units _target stays null, and the movement code below reads
+            // With no player within 25 units the enemy waits, as the movement code below reads
             // _target.transform.
             if (_target == null)
             {
                 FindPlayer();
+                if (_target == null) return;
             }
             else distance = Mathf.Abs(transform.position.x - _target.transform.position.x);
             // Types 0..14 and 19..21 melee with two alternating attacks; 15..18 and 22..24 use the

@@ -828,7 +828,7 @@ public class PlayerController : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Same rule for bombs within 2 units. _target1 is the only bomb the attack methods push away.
+	/// Same rule for bombs within 2 units. The attack methods push bombs away only once it is set.
 	/// </summary>
 	private void FindBoom()
 	{
@@ -887,16 +887,17 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Recomputes full health from the current levelPlayer with a 15 percent bonus, refills to it
-	/// and resets the bar.
+	/// Recomputes full health from the current levelPlayer with the Tinker bonus, and Tinker's
+	/// regeneration from it, refills to it and resets the bar.
 	/// </summary>
 	public void countDownBlood(){
 		GameObject eff = Instantiate(EffOfLevelUp, transform.position + new Vector3(0, 0.3f, 0), EffOfLevelUp.transform.rotation) as GameObject;
 		Destroy (eff, 1f);
         
         HealthPlayerNotTinker = 500 * GameManager.levelPlayer + healthOfWeapon;
-        HealthTinkerIncrease = HealthPlayerNotTinker * 15 / 100;
+        HealthTinkerIncrease = HealthPlayerNotTinker * phantramtinker / 100;
         HealthMaxPlayer = HealthPlayerNotTinker + HealthTinkerIncrease;
+        HealthTinkerBellperSecond = HealthMaxPlayer*1.5f / 100;
         healthLocal = HealthMaxPlayer;
 		bloodPlayer.ClipRect = new Rect (0, 0,1f,1f);
 	}
@@ -1005,9 +1006,9 @@ public class PlayerController : MonoBehaviour {
                 }
             }
         }
-        // Bombs are knocked only while facing right and only from the right side. The tween always
-        // moves _target1, the bomb FindBoom picked; the loop decides only whether it runs. It
-        // moves toward the fixed point (18.8, 0.8) over one second.
+        // Bombs are knocked only while facing right, only from the right side and only once
+        // FindBoom has picked one. Each bomb struck moves toward the fixed point (18.8, 0.8) over
+        // one second.
         for (int i = 0; i < GameManager.AllBoom.Count; i++)
         {
             if (GameManager.AllBoom[i])
@@ -1019,7 +1020,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
                         }
                     }
                 }
@@ -1071,7 +1072,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
                         }
                     }
                 }
@@ -1118,7 +1119,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
 
                         }
                     }
@@ -1165,7 +1166,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
                         }
                     }
                 }
@@ -1211,7 +1212,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
                         }
                     }
                 }
@@ -1257,7 +1258,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
                         }
                     }
                 }
@@ -1545,7 +1546,7 @@ public class PlayerController : MonoBehaviour {
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
-                            _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
+                            GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1f, false);
                         }
                     }
                 }

@@ -43,8 +43,8 @@ public class PlayerZedController : MonoBehaviour
     int go = -1;
     bool isComplete = true;
     /// <summary>
-    /// Combo step counter, raised by each "chuyen" event and reset to 0 when any animation
-    /// completes.
+    /// Combo step counter, raised by each "chuyen" event and reset to 0, with chuyen, when any
+    /// animation completes.
     /// </summary>
     int a;
 
@@ -240,7 +240,7 @@ public class PlayerZedController : MonoBehaviour
         skill2 = false;
         isComplete = true;
         a = 0;
-
+        chuyen = false;
     }
     
     /// <summary>
@@ -336,12 +336,12 @@ public class PlayerZedController : MonoBehaviour
             {
 
                 distance1 = Vector3.Distance(this.transform.position, GameManager.AllBoom[i].transform.position);
-                // The tween moves _target1, not the bomb at index i, and only while facing right.
+                // Knocks the bomb struck away, only while facing right.
                 if (_target1 != null)
                 {
                     if ((distance1 < 2.2f) && (GameManager.AllBoom[i].transform.position.x >= transform.position.x)&&(isright))
                     {
-                        _target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0f), 1f, false);
+                        GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0f), 1f, false);
                     }
                 }
                 

@@ -130,7 +130,7 @@ public class PlayerTests : Play
         Assert.Equal(0, GameManager.ExpEnemyDie);
         Assert.Equal(0, Fill("EXP"));
         Assert.Equal(1, Health);
-        Assert.Equal((500 * 2 + 14000) * 1.15f, Hero.HealthMaxPlayer, 0);
+        Assert.Equal(500 * 2 + 14000, Hero.HealthMaxPlayer, 0);
         Assert.Equal(2, GameManager.levelPlayer);
     }
 
@@ -167,6 +167,45 @@ public class PlayerTests : Play
         Assert.Equal("attack1", clone.GetComponent<SkeletonAnimation>().AnimationName);
         Game.Wait(19);
         Assert.Null(GameObject.Find("Clone"));
+    }
+
+    [Fact]
+    public void TheClonesComboGoesOnOnlyAtAFurtherTapAfterAClipEndsWhileWalking()
+    {
+        StartPlayed(weapon: 9);
+        ToStage(1, 1);
+        Tap("Skill2");
+        Game.Wait(1.8f);
+        SkeletonAnimation clone = GameObject.Find("Clone").GetComponent<SkeletonAnimation>();
+        Game.Press("Right");
+        Tap("Attack");
+        Game.Wait(0.6f);
+        Tap("Attack");
+        var played = new List<string>();
+        for (int f = 0; f < 30; f++) { Game.Wait(Game.Frame); played.Add(clone.AnimationName); }
+        Assert.Contains("attack1", played);
+        Assert.DoesNotContain("attack2", played);
+    }
+
+    [Fact]
+    public void AHitKnocksAwayTheBombStruckNotOneNearedBefore()
+    {
+        StartPlayed();
+        ToStage(1, 1);
+        GameObject bomb = ((GameObject)Resources.Load("Enemy/27")).GetComponent<EnemyController>().Bom;
+        GameObject neared = Object.Instantiate(bomb, Hero.transform.position - new Vector3(1.5f, 0, 0), Quaternion.identity);
+        GameObject struck = Object.Instantiate(bomb, Hero.transform.position + new Vector3(4, 0, 0), Quaternion.identity);
+        GameManager.AllBoom.Add(neared);
+        GameManager.AllBoom.Add(struck);
+        Game.Wait(0.2f);
+        Game.Press("Right");
+        WaitFor(() => struck.transform.position.x - Hero.transform.position.x < 1, 3);
+        Game.Release("Right");
+        Vector3 nearedAt = neared.transform.position, struckAt = struck.transform.position;
+        Tap("Attack");
+        Game.Wait(0.5f);
+        Assert.Equal(nearedAt, neared.transform.position);
+        Assert.True(struck.transform.position.x > struckAt.x + 1);
     }
 
     [Fact]
