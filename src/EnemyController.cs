@@ -18,7 +18,7 @@ public class EnemyController : MonoBehaviour
     public GameObject effHitlaze;
     public GameObject blood;
     public GameObject blood1;
-    GameObject lazeBoss3, childLazeBoss3, bcLaze;
+    GameObject lazeBoss3, childLazeBoss3, hitLaze;
     GameObject[] player;
     GameObject _target;
     Vector3 posPlayer;
@@ -190,7 +190,7 @@ public class EnemyController : MonoBehaviour
     int attackofBoss5 = 0;
     int attackofBoss6 = 0;
     int HitOfBoss4 = 0;
-    int attackofBoss3 = 0;
+    int attackofBoss2 = 0;
     #endregion
     #region p
     public int typeOfEnemy;
@@ -202,18 +202,18 @@ public class EnemyController : MonoBehaviour
 
     private void OnEnable()
     {
-        int l = 1;
+        int hesoHealth = 1;
         if (!GameManager.isHard)
         {
             hesoHard = 1;
-            l = 1;
+            hesoHealth = 1;
         }
         else
         {
-            // hesoHard stays 1 in both branches; only l differs, so hard mode doubles health but
-            // not damage.
+            // hesoHard stays 1 in both branches; only hesoHealth differs, so hard mode doubles health
+            // but not damage.
             hesoHard = 1;
-            l = 2;
+            hesoHealth = 2;
         }
         Init();
         isdeath = false;
@@ -222,7 +222,7 @@ public class EnemyController : MonoBehaviour
         distanceAttack += Random.Range(-0.1f, 0.21f);
         // Health is base × stage multiplier × 2 on hard, e.g. type 3 at stage 4 on hard: 550 × 2.5
         // × 2 = 2750. GameManager.stage must be 1..61 to index Heso.
-        HealthMaxEnemy = healthMonster[typeOfEnemy] * Heso[GameManager.stage - 1] * l;
+        HealthMaxEnemy = healthMonster[typeOfEnemy] * Heso[GameManager.stage - 1] * hesoHealth;
         if (GameManager.stage < 41)
         {
             // Integer division runs first, so 25 / 4 gives 6, then 6 × stage 10 gives 60; types
@@ -253,16 +253,14 @@ public class EnemyController : MonoBehaviour
     }
     private void SetColor(int idColor)
     {
-        Color _Blue = Color.blue;
-        Color _Orange = new Color(1, 0.6f, 0, 1);
         Color _color;
         if (idColor == 1)
         {
-            _color = _Blue;
+            _color = Color.blue;
         }
         else
         {
-            _color = _Orange;
+            _color = new Color(1, 0.6f, 0, 1);
         }
         if (typeOfEnemy>=12 && typeOfEnemy<15)
         {
@@ -524,11 +522,11 @@ public class EnemyController : MonoBehaviour
             {
                 isattack = true; isAttacking = true;
                 FlipBoss();
-                if (GetComponent<SkeletonAnimation>().AnimationName != AnimationName[typeOfEnemy][1] && attackofBoss3 % 2 == 0)
+                if (GetComponent<SkeletonAnimation>().AnimationName != AnimationName[typeOfEnemy][1] && attackofBoss2 % 2 == 0)
                 {
                     GetComponent<SkeletonAnimation>().state.SetAnimation(0, AnimationName[typeOfEnemy][1], false);
                 }
-                if (GetComponent<SkeletonAnimation>().AnimationName != AnimationName[typeOfEnemy][3] && attackofBoss3 % 2 == 1)
+                if (GetComponent<SkeletonAnimation>().AnimationName != AnimationName[typeOfEnemy][3] && attackofBoss2 % 2 == 1)
                 {
                     GetComponent<SkeletonAnimation>().state.SetAnimation(0, AnimationName[typeOfEnemy][3], false);
                 }
@@ -549,12 +547,12 @@ public class EnemyController : MonoBehaviour
             if (isEff == false)
             {
                 isEff = true;
-                bcLaze = Instantiate(effHitlaze, hit.point, effHitlaze.transform.rotation);
+                hitLaze = Instantiate(effHitlaze, hit.point, effHitlaze.transform.rotation);
             }
-            bcLaze.transform.position = hit.point;
+            hitLaze.transform.position = hit.point;
             // Re-arms the destroy every frame the beam hits, so the hit effect lasts 1.2 s after
             // the last frame it was refreshed.
-            Destroy(bcLaze, 1.2f);
+            Destroy(hitLaze, 1.2f);
             // Applies 70 damage on every frame the beam touches the player, so total damage scales
             // with frame rate.
             _target.GetComponent<PlayerController>().Hit_Enemy(70);
@@ -819,7 +817,7 @@ public class EnemyController : MonoBehaviour
             isComplete = true;
             isNotSkill = false;//kiem tra phai hoan tat att
             countAttack = 0;
-            attackofBoss3 = attackofBoss3 + 1;
+            attackofBoss2 = attackofBoss2 + 1;
             // AnimationComplete runs on every loop of the downed animation, so len may be invoked
             // more than once; len cancels further pending calls.
             if (AttackOfBoss4 > 6)
@@ -878,20 +876,20 @@ public class EnemyController : MonoBehaviour
                 {
                     // Spawns one of three projectiles per cycle; HitOfBoss4 1, 2, 3 fires
                     // down-left, straight down and down-right, and len resets it.
-                    GameObject _boss = Instantiate(EffHitOfBoss4, transform.position + new Vector3(1.6f, 2.5f, 0), Quaternion.identity);
-                    _boss.GetComponent<HitController>().damageEnemy = damageEnemy;
+                    GameObject _shot = Instantiate(EffHitOfBoss4, transform.position + new Vector3(1.6f, 2.5f, 0), Quaternion.identity);
+                    _shot.GetComponent<HitController>().damageEnemy = damageEnemy;
                     HitOfBoss4++;
                     if (HitOfBoss4 == 1)
                     {
-                        _boss.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1, -1) * 200);
+                        _shot.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1, -1) * 200);
                     }
                     if (HitOfBoss4 == 2)
                     {
-                        _boss.GetComponent<Rigidbody2D>().AddForce(-Vector2.up * 200);
+                        _shot.GetComponent<Rigidbody2D>().AddForce(-Vector2.up * 200);
                     }
                     if (HitOfBoss4 == 3)
                     {
-                        _boss.GetComponent<Rigidbody2D>().AddForce(new Vector2(1, -1) * 200);
+                        _shot.GetComponent<Rigidbody2D>().AddForce(new Vector2(1, -1) * 200);
                     }
                     isComplete = false;
                     AttackOfBoss4++;
@@ -959,16 +957,16 @@ public class EnemyController : MonoBehaviour
             {
                 // Ranged types spawn the arrow at a child named after the event and push it 400
                 // toward the player; leftward arrows are mirrored with scale -1.
-                GameObject _boss = Instantiate(Bow, transform.Find(e.Data.Name).transform.position, Quaternion.identity); ;
-                _boss.GetComponent<HitController>().damageEnemy = damageEnemy;
+                GameObject _shot = Instantiate(Bow, transform.Find(e.Data.Name).transform.position, Quaternion.identity);
+                _shot.GetComponent<HitController>().damageEnemy = damageEnemy;
                 if (transform.position.x < _target.transform.position.x)
                 {
-                    _boss.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400);
+                    _shot.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400);
                 }
                 else
                 {
-                    _boss.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400);
-                    _boss.transform.localScale = new Vector3(-1, 1, 1);
+                    _shot.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400);
+                    _shot.transform.localScale = new Vector3(-1, 1, 1);
                 }
             }
         }
@@ -1012,12 +1010,12 @@ public class EnemyController : MonoBehaviour
             }
             else if (entry.animation.name == "attack3")
             {
-                GameObject _boss = Instantiate(Bom, transform.Find("attack").transform.position, Quaternion.identity);
-                _boss.GetComponent<HitController>().damageEnemy = damageEnemy;
-                GameManager.AllBoom.Add(_boss);
+                GameObject _shot = Instantiate(Bom, transform.Find("attack").transform.position, Quaternion.identity);
+                _shot.GetComponent<HitController>().damageEnemy = damageEnemy;
+                GameManager.AllBoom.Add(_shot);
                 float angle = 30f;
                 Vector3 dir = Quaternion.AngleAxis(angle, Vector3.forward) * new Vector3(0, 1, 1);
-                _boss.GetComponent<Rigidbody2D>().AddForce(dir * Random.Range(200, 600));
+                _shot.GetComponent<Rigidbody2D>().AddForce(dir * Random.Range(200, 600));
             }
         }
         else if (e.Data.name == "attack 2")
@@ -1043,7 +1041,7 @@ public class EnemyController : MonoBehaviour
         isLaze = false;
         isEff = false;
     }
-    public void Hit_Player(int damage, bool a, int wayDeath)
+    public void Hit_Player(int damage, bool isKnockDown, int wayDeath)
     {
         // The global multiplier applies before the immunity check; type 28 takes damage only while
         // downed.
@@ -1149,16 +1147,16 @@ public class EnemyController : MonoBehaviour
             }
             // Random.Range(0, 100) gives 0..99, so with dropcoin 30 the chance of coins is 31%,
             // each item 3%, nothing for the rest.
-            int drr = Random.Range(0, 100);
-            if (drr <= dropcoin)
+            int randomDrop = Random.Range(0, 100);
+            if (randomDrop <= dropcoin)
             {
                 StartCoroutine(InstanceGold());
             }
-            else if (drr > 90 && drr <= 93)
+            else if (randomDrop > 90 && randomDrop <= 93)
             {
                 Instantiate(Item[1], transform.position, Quaternion.identity);
             }
-            else if (drr > 93 && drr <= 96)
+            else if (randomDrop > 93 && randomDrop <= 96)
             {
                 Instantiate(Item[2], transform.position, Quaternion.identity);
             }
@@ -1180,14 +1178,14 @@ public class EnemyController : MonoBehaviour
         if (typeOfEnemy < 25)//dung den boss vi boss ham hinh ne
         {
             AudioController.Instance.SoundBlood();
-            // a true means a knockback hit with a fall; false plays the stagger-only hit
-            // animation.
-            if (a)
+            // isKnockDown true means a knockback hit with a fall; false plays the stagger-only
+            // hit animation.
+            if (isKnockDown)
             {
                 ishurt = true;
                 isNotSkill = false;
             }
-            if (!a)
+            if (!isKnockDown)
             {
                 isNotSkill = true;
                 ishurt = false;
@@ -1212,8 +1210,8 @@ public class EnemyController : MonoBehaviour
     IEnumerator InstanceGold()//ra vang
     {
         // Random.Range with ints excludes the upper bound, so 1 or 2 coins drop.
-        int t = Random.Range(1, 3);
-        for (int i = 0; i < t; i++)
+        int numberCoin = Random.Range(1, 3);
+        for (int i = 0; i < numberCoin; i++)
         {
             Instantiate(Item[0], transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
             yield return new WaitForSeconds(0.2f);
