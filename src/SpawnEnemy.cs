@@ -14,12 +14,12 @@ public class SpawnEnemy : MonoBehaviour {
     public tk2dClippedSprite ExpOfPlayer;
     int countEnemyofTurn = 0;     // あるwaveのとき何匹目
     int countTurnEndless;           // あるwaveのとき何匹目
-    int Enemy;          // 召喚する敵のindex
+    int typeOfEnemy;          // 召喚する敵のindex
     int countWave = 0;      // どのwaveの状態
-    int randomEnemy;    // あるwaveで敵の数
+    int numberEnemyBoss;    // あるwaveで敵の数
     int EnemyEndless = 1;
     int IndexEnemy; 
-    int a;
+    int countBossEndless;
     int increaseExp;     // プレイヤーのEXPを増加
     float tangMau = 1f;
     
@@ -36,7 +36,7 @@ public class SpawnEnemy : MonoBehaviour {
 
     private SpawnPool pool;
 
-    List<int> listTam = new List<int>();
+    List<int> listLoaded = new List<int>();
     // Use this for initialization
     void Start () {
         pool = gameObject.GetComponent<SpawnPool>();
@@ -47,7 +47,7 @@ public class SpawnEnemy : MonoBehaviour {
         {
             // The EXP bar is a clip rect shifted along x by exp / maxExp; for example 50 of 200
             // gives +0.25.
-            ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x + (float)GameManager.ExpEnemyDie / (float)GameManager.ExpMaxlevelPlayer[GameManager.levelPlayer - 1], 0, 1, 1);
+            ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x + (float)GameManager.ExpEnemyDie / GameManager.ExpMaxlevelPlayer[GameManager.levelPlayer - 1], 0, 1, 1);
         }
 
         if (crrStage < 61)
@@ -68,32 +68,32 @@ public class SpawnEnemy : MonoBehaviour {
             if (crrStage <= 10)
             {
                 increaseExp = 10;
-                randomEnemy = 3;
+                numberEnemyBoss = 3;
             }
             else if ((crrStage <= 20) && (crrStage > 10))
             {
                 increaseExp = 15;
-                randomEnemy = 4;
+                numberEnemyBoss = 4;
             }
             else if ((crrStage <= 30) && (crrStage > 20))
             {
                 increaseExp = 20;
-                randomEnemy = 3;
+                numberEnemyBoss = 3;
             }
             else if ((crrStage <= 40) && (crrStage > 30))
             {
                 increaseExp = 40;
-                randomEnemy = 5;
+                numberEnemyBoss = 5;
             }
             else if ((crrStage <= 50) && (crrStage > 40))
             {
                 increaseExp = 70;
-                randomEnemy = 5;
+                numberEnemyBoss = 5;
             }
             else
             {
                 increaseExp = 100;
-                randomEnemy = 6;
+                numberEnemyBoss = 6;
             }
 
         }
@@ -111,7 +111,7 @@ public class SpawnEnemy : MonoBehaviour {
 
     private void checkIndexEnemy()
     {
-        listTam.Clear();
+        listLoaded.Clear();
 
         for (int i = 0; i < GameManager.Sinh[crrStage - 1].Length; i++)
         {
@@ -119,7 +119,7 @@ public class SpawnEnemy : MonoBehaviour {
             {
                 IndexEnemy = GameManager.Sinh[crrStage - 1][i][j];
 
-                if (!listTam.Contains(IndexEnemy))
+                if (!listLoaded.Contains(IndexEnemy))
                 {
                     GameObject load = Resources.Load("Enemy/" + IndexEnemy.ToString()) as GameObject;
 
@@ -129,7 +129,7 @@ public class SpawnEnemy : MonoBehaviour {
                     pool.Despawn(go.transform);
 
 
-                    listTam.Add(IndexEnemy);
+                    listLoaded.Add(IndexEnemy);
 
                 }
             }
@@ -203,35 +203,26 @@ public class SpawnEnemy : MonoBehaviour {
 
     private bool checkListEnemyDie()
     {
-        bool check = false;
-        if (GameManager.AllEnemy.Count == 0)
-        {
-            check = true;
-        }
-        else
-        {
-            check = false;
-        }
-        return check;
+        return GameManager.AllEnemy.Count == 0;
     }
 
      void SinhCon()
     {
         // Spawns one enemy every 0.2 s until the current wave's list is used up, then advances
         // countWave.
-        Enemy = GameManager.Sinh[GameManager.stage - 1][countWave][countEnemyofTurn];
+        typeOfEnemy = GameManager.Sinh[GameManager.stage - 1][countWave][countEnemyofTurn];
 
         // Types 27 and 29 and those above 25 have their own spawn heights; 27 always appears at x
         // 18.
-        if (Enemy == 27)
+        if (typeOfEnemy == 27)
         {
             PosInstance = new Vector3(18, -2, 0);
         }
-        else if (Enemy == 29)
+        else if (typeOfEnemy == 29)
         {
             PosInstance = new Vector3(Random.Range(-5, 19), 0, 0);
         }
-        else if (Enemy > 25)
+        else if (typeOfEnemy > 25)
         {
             PosInstance = new Vector3(Random.Range(-5, 19), -1, 0);
         }
@@ -240,7 +231,7 @@ public class SpawnEnemy : MonoBehaviour {
             PosInstance = new Vector3(Random.Range(-5, 19), -1.8f, 0);
         }
 
-        GameObject go = pool.Spawn(Resources.Load("Enemy/" + Enemy) as GameObject, PosInstance, Quaternion.identity).gameObject;
+        GameObject go = pool.Spawn(Resources.Load("Enemy/" + typeOfEnemy) as GameObject, PosInstance, Quaternion.identity).gameObject;
         go.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
         GameManager.AllEnemy.Add(go);
 
@@ -264,9 +255,9 @@ public class SpawnEnemy : MonoBehaviour {
 
         countTurnEndless++; // se plus thêm 1 sau khi gọi hàm là sẽ trả về giá trị lớn hơn
 
-        Enemy = Random.Range(0, 25);
+        typeOfEnemy = Random.Range(0, 25);
         PosInstance = new Vector3(Random.Range(-5, 19), -1.8f, 0);
-        GameObject go = Instantiate(Resources.Load("Enemy/" + Enemy), PosInstance, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(Resources.Load("Enemy/" + typeOfEnemy), PosInstance, Quaternion.identity) as GameObject;
         go.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
         // Endless enemies have their max health scaled by the current multiplier, which is set
         // after this spawn, so a new tier applies from the next enemy.
@@ -289,24 +280,24 @@ public class SpawnEnemy : MonoBehaviour {
             countTurnEndless = 0;
         }
 
-        // Kill bands set EXP and health multipliers; a is a one-time flag per band so each boss
-        // spawns once, and at 1000 kills the counter and a reset and the cycle repeats.
+        // Kill bands set EXP and health multipliers; countBossEndless counts the bosses so each
+        // spawns once, and at 1000 kills both counters reset and the cycle repeats.
         if (((GameManager.numberKill >= 10) && (GameManager.numberKill < 50)))
         {
-            if (a == 0)
+            if (countBossEndless == 0)
             {
                 InstanceBossEndless(25, 1.5f);
-                a++;
+                countBossEndless++;
             }
            
             increaseExp = 25;
             tangMau = 1.5f;
         }else if (GameManager.numberKill >= 50 && GameManager.numberKill < 100)
         {
-            if (a == 1)
+            if (countBossEndless == 1)
             {
                 InstanceBossEndless(26, 1.5f);
-                a++;
+                countBossEndless++;
             }
       
             increaseExp = 35;
@@ -314,10 +305,10 @@ public class SpawnEnemy : MonoBehaviour {
 
         }else if (GameManager.numberKill >= 100 && GameManager.numberKill < 200)
         {
-            if (a == 2)
+            if (countBossEndless == 2)
             {
                 InstanceBossEndless(27, 1.5f);
-                a++;
+                countBossEndless++;
             }
 
             increaseExp = 45;
@@ -325,10 +316,10 @@ public class SpawnEnemy : MonoBehaviour {
         }
         else if (GameManager.numberKill >= 200 && GameManager.numberKill < 500)
         {
-            if (a == 3)
+            if (countBossEndless == 3)
             {
                 InstanceBossEndless(28, 2f);
-                a++;
+                countBossEndless++;
             }
 
             increaseExp = 60;
@@ -336,10 +327,10 @@ public class SpawnEnemy : MonoBehaviour {
         }
         else if (GameManager.numberKill >= 500 && GameManager.numberKill < 1000)
         {
-            if (a == 4)
+            if (countBossEndless == 4)
             {
                 InstanceBossEndless(29, 2f);
-                a++;
+                countBossEndless++;
             }
 
             increaseExp = 80;
@@ -347,11 +338,11 @@ public class SpawnEnemy : MonoBehaviour {
         }
         else if (GameManager.numberKill >= 1000)
         {
-            if (a == 5)
+            if (countBossEndless == 5)
             {
                 InstanceBossEndless(30, 2f);
                 GameManager.numberKill = 0;
-                a = 0;
+                countBossEndless = 0;
             }
 
             increaseExp = 100;
@@ -362,7 +353,7 @@ public class SpawnEnemy : MonoBehaviour {
 
 
 
-    private void InstanceBossEndless(int idBoss, float hs)
+    private void InstanceBossEndless(int idBoss, float hesoHealth)
     {
 
         if (idBoss == 27)
@@ -381,7 +372,7 @@ public class SpawnEnemy : MonoBehaviour {
         var go = Instantiate(Resources.Load("Enemy/" + idBoss), PosInstance, Quaternion.identity) as GameObject;
         go.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
 
-        go.GetComponent<EnemyController>().HealthMaxEnemy *= hs;
+        go.GetComponent<EnemyController>().HealthMaxEnemy *= hesoHealth;
         GameManager.AllEnemy.Add(go);
 
     }
@@ -390,7 +381,7 @@ public class SpawnEnemy : MonoBehaviour {
 
     void SinhConBoss()
     {
-        // Every 10 s while the player is alive, adds a burst of randomEnemy enemies, but only
+        // Every 10 s while the player is alive, adds a burst of numberEnemyBoss enemies, but only
         // after all stage waves are spawned.
         if (!Player.GetComponent<PlayerController>().PlayerisDeath)
         {
@@ -410,14 +401,14 @@ public class SpawnEnemy : MonoBehaviour {
         // Shares countTurnEndless with the endless spawner.
         countTurnEndless++; // nhu tren
 
-        Enemy = Random.Range(0, 25);
-        GameObject go = Instantiate(Resources.Load("Enemy/" + Enemy), new Vector3(Random.Range(-5, 19), -1.8f, 0), Quaternion.identity) as GameObject;
+        typeOfEnemy = Random.Range(0, 25);
+        GameObject go = Instantiate(Resources.Load("Enemy/" + typeOfEnemy), new Vector3(Random.Range(-5, 19), -1.8f, 0), Quaternion.identity) as GameObject;
         go.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
 
         GameManager.AllEnemy.Add(go);
       
 
-        if (countTurnEndless < randomEnemy)
+        if (countTurnEndless < numberEnemyBoss)
         { Invoke("SinhconBoss1", 0.2f); }
         else
         {
@@ -437,7 +428,7 @@ public class SpawnEnemy : MonoBehaviour {
         if(GameManager.levelPlayer < 90)
         {
             GameManager.ExpEnemyDie += increaseExp;
-            ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x + (float)increaseExp / (float)GameManager.ExpMaxlevelPlayer[GameManager.levelPlayer - 1], 0, 1, 1);
+            ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x + (float)increaseExp / GameManager.ExpMaxlevelPlayer[GameManager.levelPlayer - 1], 0, 1, 1);
 
             // When the level threshold is reached, leftover EXP is dropped, the bar resets to -1
             // (empty), and the level goes up; capped below 90.
