@@ -18,7 +18,7 @@ public class PlayerController : MonoBehaviour {
     readonly string[] AnimationName = new string[] { "idle", "hit", "walk", "attack1", "attack2", "attack3", "attack4", "skill1", "skill2", "attack5", "die","slide" };
 
 	public GameObject Boxskill1,Boxskill2,BoxSlide,BoxBigHealth;
-	GameObject _target,_target1;
+	GameObject _target,_targetBoom;
 	public GameObject Effskill2Cloud,Effskill1Cloud,Bullet1Cross,Bullet2Cross,Effskill22Cross,Effskill1Cross,Effskill2Cross,Effskill2Katana,Effskill2Claw,Effskill2Pike,Effatk5Zed,Effskill1Zed,BoxHealth;
 	public GameObject EffOfBuffHealth;
 	public GameObject EffOfLevelUp;
@@ -29,7 +29,7 @@ public class PlayerController : MonoBehaviour {
 	public GameObject EffStart;
     GameObject EffDragCloud;
 
-    float distance,distance1;
+    float distance,distanceBoom;
 	float speed = 3.2f;
 	bool isComplete = true;
 	float healthLocal,healthOfWeapon,distanceFollowStick;
@@ -60,7 +60,7 @@ public class PlayerController : MonoBehaviour {
 	bool checkSound = false;
     bool istangdame;
     int idWp;
-    int a = 0, atkSkAxe = 0, increaseCoin;
+    int comboStep = 0, atkSkAxe = 0, increaseCoin;
     /// <summary>
     /// hesotangthu is in tenths of incoming damage, 10 meaning unchanged.
     /// </summary>
@@ -182,10 +182,10 @@ public class PlayerController : MonoBehaviour {
         } else {
             distance = Vector3.Distance(transform.position, _target.transform.position);
         }
-		if (_target1 == null) {
+		if (_targetBoom == null) {
 			FindBoom();
 		} else {
-			distance1 = Vector3.Distance (transform.position, _target1.transform.position);
+			distanceBoom = Vector3.Distance (transform.position, _targetBoom.transform.position);
 		}
 
         // After death, Update changes no movement, animation or ghosting.
@@ -245,48 +245,49 @@ public class PlayerController : MonoBehaviour {
                 
             }
             // Combo steps work like this. OnclickAttack sets attack and clears isComplete. The
-            // Spine event "chuyen" raises a and sets chuyen. The next step plays only if another
-            // tap has cleared isComplete again, and each step sets isComplete so it fires once per
-            // tap. If no tap comes before the animation ends, AnimationComplete resets a to 0.
+            // Spine event "chuyen" raises comboStep and sets chuyen. The next step plays only if
+            // another tap has cleared isComplete again, and each step sets isComplete so it fires
+            // once per tap. If no tap comes before the animation ends, AnimationComplete resets
+            // comboStep to 0.
             if (attack && !skill1 && !skill2 && !isSlide && !isBanra)
             {
-                if (a == 0 && !chuyen)
+                if (comboStep == 0 && !chuyen)
                 {
                     SetAnim(AnimationName[3], false);
 
                     isComplete = true;
 
                 }
-                else if (a == 1 && chuyen && !isComplete)
+                else if (comboStep == 1 && chuyen && !isComplete)
                 {
 
                     SetAnim(AnimationName[4], false);
 
                     isComplete = true;
                 }
-                else if (a == 2 && chuyen && !isComplete)
+                else if (comboStep == 2 && chuyen && !isComplete)
                 {
 
                     SetAnim(AnimationName[5], false);
 
                     isComplete = true;
                 }
-                else if (a == 3 && chuyen && !isComplete)
+                else if (comboStep == 3 && chuyen && !isComplete)
                 {
 
                     SetAnim(AnimationName[6], false);
 
                     isComplete = true;
                 }
-                else if (a == 4 && chuyen && !isComplete)
+                else if (comboStep == 4 && chuyen && !isComplete)
                 {
                     // For weapon 8, isAtk4 blocks OnclickAttack until this final hit's animation
                     // completes.
                     if (idWp == 8) {
                         isAtk4 = true;
                     }
-                    // a reaches 4 after four "chuyen" events, so AnimationName[9] is the fifth
-                    // hit.
+                    // comboStep reaches 4 after four "chuyen" events, so AnimationName[9] is the
+                    // fifth hit.
                     SetAnim(AnimationName[9], false);
 
                     isComplete = true;
@@ -445,11 +446,11 @@ public class PlayerController : MonoBehaviour {
             PlayerPhanThan.GetComponent<PlayerZedController>().Playergoleft();
             PlayerPhanThan.GetComponent<PlayerZedController>().isright = false;
         }
-		// Steps 0 and 1 advance in abc half a second later, not here.
+		// Steps 0 and 1 advance in NextTutorialStep half a second later, not here.
 		if (GameManager.Tutorial==0&&GameManager.number_tutorial==0) {
 			HandTutorial [0].SetActive (false);
 			HandTutorial [1].SetActive (true);
-			Invoke ("abc",0.5f);
+			Invoke ("NextTutorialStep",0.5f);
 		}
 
     }
@@ -467,7 +468,7 @@ public class PlayerController : MonoBehaviour {
 		if (GameManager.Tutorial==0&&GameManager.number_tutorial==1) {
 			HandTutorial [1].SetActive (false);
 			HandTutorial [2].SetActive (true);
-			Invoke ("abc",0.5f);
+			Invoke ("NextTutorialStep",0.5f);
 			GameObject.Find ("Attack").GetComponent<Collider> ().enabled=true;
 		}
 
@@ -500,7 +501,7 @@ public class PlayerController : MonoBehaviour {
 
     /// <summary>
     /// Idle and walk loop and never end an action, so only other animations reset the state. All
-    /// action flags, the combo counter a, the axe counter and the sound latch clear together.
+    /// action flags, comboStep, the axe counter and the sound latch clear together.
     /// countskillCross is not cleared, so the gun's skill2 angle cycle carries over between casts.
     /// </summary>
     void AnimationComplete(TrackEntry entry)
@@ -521,7 +522,7 @@ public class PlayerController : MonoBehaviour {
             isGhost = false;
 
             isAtk4 = false;
-            a = 0;
+            comboStep = 0;
             atkSkAxe = 0;
             checkSound = false;
         }
@@ -801,7 +802,7 @@ public class PlayerController : MonoBehaviour {
 
 			// Lets Update play the next combo step if a tap arrives before this animation ends.
 			// Clearing checkSound lets that step play its own sound.
-			a++;
+			comboStep++;
 			chuyen = true;
 			checkSound = false;
 		}
@@ -834,9 +835,9 @@ public class PlayerController : MonoBehaviour {
 	{
 		for (int i = 0; i < GameManager.AllBoom.Count; i++) {
 			if (GameManager.AllBoom [i]) {
-				distance1 = Vector3.Distance (transform.position, GameManager.AllBoom [i].transform.position);
-				if (distance1 < 2) {
-					_target1 = GameManager.AllBoom [i];
+				distanceBoom = Vector3.Distance (transform.position, GameManager.AllBoom [i].transform.position);
+				if (distanceBoom < 2) {
+					_targetBoom = GameManager.AllBoom [i];
 
 				}
 
@@ -1013,10 +1014,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick)
+                    if (distanceBoom < distanceFollowStick)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1065,10 +1066,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick + 0.4f)
+                    if (distanceBoom < distanceFollowStick + 0.4f)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1112,10 +1113,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick + 1.9f)
+                    if (distanceBoom < distanceFollowStick + 1.9f)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1159,10 +1160,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick + 0.5f)
+                    if (distanceBoom < distanceFollowStick + 0.5f)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1205,10 +1206,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick + 0.7f)
+                    if (distanceBoom < distanceFollowStick + 0.7f)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1251,10 +1252,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick + 1.5f)
+                    if (distanceBoom < distanceFollowStick + 1.5f)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1453,7 +1454,7 @@ public class PlayerController : MonoBehaviour {
     /// </summary>
     void skill2katana()
     {
-        StartCoroutine(aaKatana());
+        StartCoroutine(spawnKatanas());
 		if (GameManager.Tutorial==0&&GameManager.number_tutorial==4) {
 			GameManager.number_tutorial++;
 			HandTutorial [5].SetActive (true);
@@ -1539,10 +1540,10 @@ public class PlayerController : MonoBehaviour {
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
-                if (_target1 != null)
+                distanceBoom = Vector3.Distance(transform.position, GameManager.AllBoom[i].transform.position);
+                if (_targetBoom != null)
                 {
-                    if (distance1 < distanceFollowStick + 1.5f)
+                    if (distanceBoom < distanceFollowStick + 1.5f)
                     {
                         if (GameManager.AllBoom[i].transform.position.x >= transform.position.x && isright)
                         {
@@ -1571,7 +1572,7 @@ public class PlayerController : MonoBehaviour {
 
     void skill2Cloud()
     {
-        StartCoroutine(aaCloud());
+        StartCoroutine(spawnClouds());
     }
 
     void attack5Cross()
@@ -1712,7 +1713,7 @@ public class PlayerController : MonoBehaviour {
     }
     void skill2Pike()
     {
-        StartCoroutine(aaPike());
+        StartCoroutine(spawnPikes());
     }
 
     void skill1Axe()
@@ -1857,7 +1858,7 @@ public class PlayerController : MonoBehaviour {
         PlayerPhanThan.GetComponent<PlayerZedController>().damagePlayer = damagePlayer;
         // The clone stays 20 s. A second cast while it is active starts another timer, and the
         // first timer to end hides it.
-        StartCoroutine(aaSkill2Zed());
+        StartCoroutine(hideZed());
     }
 
     /// <summary>
@@ -1964,7 +1965,7 @@ public class PlayerController : MonoBehaviour {
     /// Five pairs of clouds at ±1..±5 units, 0.4 s apart. Each lives 0.55 s, so consecutive pairs
     /// overlap briefly, and each pair uses the player's position at that step.
     /// </summary>
-    IEnumerator aaCloud()
+    IEnumerator spawnClouds()
     {
         for (int i = 1; i < 6; i++)
         {
@@ -1980,7 +1981,7 @@ public class PlayerController : MonoBehaviour {
     /// One effect 3 units above, then seven pairs at ±1..±7 units and 4 above, every 0.2 s, about
     /// 1.4 s in all.
     /// </summary>
-    IEnumerator aaKatana()
+    IEnumerator spawnKatanas()
     {
         GameObject eff3 = Instantiate(Effskill2Katana, transform.position + new Vector3(0, 3f, 0), Quaternion.identity) as GameObject;
         Destroy(eff3, 1f);
@@ -1997,7 +1998,7 @@ public class PlayerController : MonoBehaviour {
     /// <summary>
     /// The facing at cast time fixes the direction for all five spikes.
     /// </summary>
-    IEnumerator aaPike()
+    IEnumerator spawnPikes()
     {
         if (isright)
         {
@@ -2021,17 +2022,17 @@ public class PlayerController : MonoBehaviour {
         }
     }
 
-    IEnumerator aaSkill2Zed()
+    IEnumerator hideZed()
     {
         yield return new WaitForSeconds(20);
         PlayerPhanThan.SetActive(false);
     }
 
-	void abc(){
+	void NextTutorialStep(){
 		GameManager.number_tutorial++;
-		// Repeated moves during the half-second delay each schedule another abc. Cancelling all
-		// pending calls here means the tutorial step rises only once.
-		CancelInvoke ("abc");
+		// Repeated moves during the half-second delay each schedule another NextTutorialStep.
+		// Cancelling all pending calls here means the tutorial step rises only once.
+		CancelInvoke ("NextTutorialStep");
 	}
 	/// <summary>
 	/// Works only when hurt and in stock. Adds 4000 capped at full, and the bar moves by

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Spine.Unity;
 
 /// <summary>
-/// Drives the hero's Spine animations from the movement and button flags, and deals damage when the
+/// Drives the clone's Spine animations from the movement and button flags, and deals damage when the
 /// animation fires its events.
 /// </summary>
 public class PlayerZedController : MonoBehaviour
@@ -12,7 +12,7 @@ public class PlayerZedController : MonoBehaviour
     SkeletonAnimation skeletonAnimationHead;
 
     float distance;
-    float distance1;
+    float distanceBoom;
 
     /// <summary>
     /// Indices are used directly below: 0 idle, 3 to 6 and 9 the combo attacks, 7 and 8 the skills;
@@ -34,7 +34,7 @@ public class PlayerZedController : MonoBehaviour
     };
   
 
-    GameObject _target, _target1;
+    GameObject _target, _targetBoom;
    
     bool attack, skill1, skill2;
     /// <summary>
@@ -46,7 +46,7 @@ public class PlayerZedController : MonoBehaviour
     /// Combo step counter, raised by each "chuyen" event and reset to 0, with chuyen, when any
     /// animation completes.
     /// </summary>
-    int a;
+    int comboStep;
 
     public GameObject Effatk5Zed, Effskill1Zed;
 
@@ -92,13 +92,13 @@ public class PlayerZedController : MonoBehaviour
             distance = Vector3.Distance(transform.position, _target.transform.position);
         }
 
-        if (_target1 == null)
+        if (_targetBoom == null)
         {
             FindBoom();
         }
         else
         {
-            distance1 = Vector3.Distance(transform.position, _target1.transform.position);
+            distanceBoom = Vector3.Distance(transform.position, _targetBoom.transform.position);
         }
 
 
@@ -138,27 +138,27 @@ public class PlayerZedController : MonoBehaviour
             // The first hit starts only before any "chuyen" event; later steps need both the event
             // and an unfinished clip, so a press during step 2 plays attack2, and so on up to
             // attack5.
-            if (a == 0 && !chuyen)
+            if (comboStep == 0 && !chuyen)
             {
                 SetAnim(AnimationName[3], false);
                 isComplete = true;
             }
-            else if (a == 1 && chuyen && !isComplete)
+            else if (comboStep == 1 && chuyen && !isComplete)
             {
                 SetAnim(AnimationName[4], false);
                 isComplete = true;
             }
-            else if (a == 2 && chuyen && !isComplete)
+            else if (comboStep == 2 && chuyen && !isComplete)
             {
                 SetAnim(AnimationName[5], false);
                 isComplete = true;
             }
-            else if (a == 3 && chuyen && !isComplete)
+            else if (comboStep == 3 && chuyen && !isComplete)
             {
                 SetAnim(AnimationName[6], false);
                 isComplete = true;
             }
-            else if (a == 4 && chuyen && !isComplete)
+            else if (comboStep == 4 && chuyen && !isComplete)
             {
                 SetAnim(AnimationName[9], false);
                 isComplete = true;
@@ -239,7 +239,7 @@ public class PlayerZedController : MonoBehaviour
         skill1 = false;
         skill2 = false;
         isComplete = true;
-        a = 0;
+        comboStep = 0;
         chuyen = false;
     }
     
@@ -270,7 +270,7 @@ public class PlayerZedController : MonoBehaviour
         {
             // Each "chuyen" event moves the combo one step further, so a press during the current
             // clip chains into the next attack.
-            a++;
+            comboStep++;
             chuyen = true;
 
         }
@@ -302,10 +302,10 @@ public class PlayerZedController : MonoBehaviour
         {
             if (GameManager.AllBoom[i])
             {
-                distance1 = Vector3.Distance(this.transform.position, GameManager.AllBoom[i].transform.position);
-                if (distance1 < 2f)
+                distanceBoom = Vector3.Distance(this.transform.position, GameManager.AllBoom[i].transform.position);
+                if (distanceBoom < 2f)
                 {
-                    _target1 = GameManager.AllBoom[i];
+                    _targetBoom = GameManager.AllBoom[i];
                 }
             }
         }
@@ -335,11 +335,11 @@ public class PlayerZedController : MonoBehaviour
             if (GameManager.AllBoom[i])
             {
 
-                distance1 = Vector3.Distance(this.transform.position, GameManager.AllBoom[i].transform.position);
+                distanceBoom = Vector3.Distance(this.transform.position, GameManager.AllBoom[i].transform.position);
                 // Knocks the bomb struck away, only while facing right.
-                if (_target1 != null)
+                if (_targetBoom != null)
                 {
-                    if ((distance1 < 2.2f) && (GameManager.AllBoom[i].transform.position.x >= transform.position.x)&&(isright))
+                    if ((distanceBoom < 2.2f) && (GameManager.AllBoom[i].transform.position.x >= transform.position.x)&&(isright))
                     {
                         GameManager.AllBoom[i].transform.DOMove(new Vector3(18.8f, 0.8f, 0f), 1f, false);
                     }
