@@ -81,7 +81,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130)) as GameObject;
+            abc = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
             abc.GetComponent<HandController>().Move(3.2f);
             GameManager.indexVukhi = 4;
         }
@@ -91,7 +91,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130)) as GameObject;
+            abc = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
             abc.GetComponent<HandController>().Move(-0.7f);
             GameManager.levelUpgrade[4] = -1;
         }
@@ -100,7 +100,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130)) as GameObject;
+            abc = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
             abc.GetComponent<HandController>().Move(3.2f);
         }
         // Step 3 shows the shop hand only once at least 9000 coins are held.
@@ -109,7 +109,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130)) as GameObject;
+            abc = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
             abc.GetComponent<HandController>().Move(-0.7f);
         }
     }
@@ -146,12 +146,12 @@ public class MapController : MonoBehaviour {
 
     void HandHand()
     {
-        abc = Instantiate(HandTutorial, new Vector3(-2.65f, 2.05f, 0), Quaternion.Euler(0, 0, 130)) as GameObject;
+        abc = Instantiate(HandTutorial, new Vector3(-2.65f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
         abc.GetComponent<HandController>().Move(1.7f);
     }
     void HandHand1()
     {
-        abc = Instantiate(HandTutorial, new Vector3(-1.26f, 2.05f, 0), Quaternion.Euler(0, 0, 130)) as GameObject;
+        abc = Instantiate(HandTutorial, new Vector3(-1.26f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
         abc.GetComponent<HandController>().Move(1.7f);
     }
 

@@ -768,12 +768,12 @@ public class PlayerController : MonoBehaviour {
         }
 		else if (e.Data.Name == "attack 1") {
 			if (isright) {
-				GameObject eff = Instantiate (Effskill1Cloud, transform.position+new Vector3(1.2f,0.65f,0), Quaternion.identity) as GameObject;
+				GameObject eff = Instantiate (Effskill1Cloud, transform.position+new Vector3(1.2f,0.65f,0), Quaternion.identity);
 				eff.GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 300);
 				eff.transform.localScale = new Vector3 (-1, 1, 1);
 			}
 			else {
-				GameObject eff1 = Instantiate (Effskill1Cloud, transform.position+new Vector3(-1.2f,0.65f,0), Quaternion.identity) as GameObject;
+				GameObject eff1 = Instantiate (Effskill1Cloud, transform.position+new Vector3(-1.2f,0.65f,0), Quaternion.identity);
 				eff1.GetComponent<Rigidbody2D> ().AddForce (-Vector2.right * 300);
 				eff1.transform.localScale = new Vector3 (1, 1, 1);
 			}
@@ -859,7 +859,7 @@ public class PlayerController : MonoBehaviour {
             // While the attack buff runs, another pickup is only removed. It neither stacks nor
             // extends the 10 seconds, and no second coroutine can reset the multiplier early.
             if (!istangdame) {
-                GameObject eff = Instantiate(tangAttack, transform.position + new Vector3(0, 1.8f, 0), tangAttack.transform.rotation) as GameObject;
+                GameObject eff = Instantiate(tangAttack, transform.position + new Vector3(0, 1.8f, 0), tangAttack.transform.rotation);
                 StartCoroutine(tangdamage());
                 Destroy(other.gameObject);
                 Destroy(eff,1f);
@@ -875,7 +875,7 @@ public class PlayerController : MonoBehaviour {
             // Same single-buff rule for defense.
             if (!istangthu)
             {
-                GameObject eff = Instantiate(tangDefense, transform.position + new Vector3(0,1.8f, 0), tangAttack.transform.rotation) as GameObject;
+                GameObject eff = Instantiate(tangDefense, transform.position + new Vector3(0,1.8f, 0), tangAttack.transform.rotation);
                 StartCoroutine(tangthu());
                 Destroy(other.gameObject);
                 Destroy(eff, 1f);
@@ -892,7 +892,7 @@ public class PlayerController : MonoBehaviour {
 	/// regeneration from it, refills to it and resets the bar.
 	/// </summary>
 	public void countDownBlood(){
-		GameObject eff = Instantiate(EffOfLevelUp, transform.position + new Vector3(0, 0.3f, 0), EffOfLevelUp.transform.rotation) as GameObject;
+		GameObject eff = Instantiate(EffOfLevelUp, transform.position + new Vector3(0, 0.3f, 0), EffOfLevelUp.transform.rotation);
 		Destroy (eff, 1f);
         
         HealthPlayerNotTinker = 500 * GameManager.levelPlayer + healthOfWeapon;
@@ -1369,13 +1369,13 @@ public class PlayerController : MonoBehaviour {
     {
         if (isright)
         {
-            GameObject eff = Instantiate(Effskill2Claw, transform.position + new Vector3(0.8f, 1f, 0), Quaternion.Euler(0, 0, -30)) as GameObject;
+            GameObject eff = Instantiate(Effskill2Claw, transform.position + new Vector3(0.8f, 1f, 0), Quaternion.Euler(0, 0, -30));
             eff.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 300);
 
         }
         else
         {
-            GameObject eff = Instantiate(Effskill2Claw, transform.position + new Vector3(-0.8f, 1f, 0), Quaternion.Euler(0, 0, 30)) as GameObject;
+            GameObject eff = Instantiate(Effskill2Claw, transform.position + new Vector3(-0.8f, 1f, 0), Quaternion.Euler(0, 0, 30));
             eff.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 300);
             eff.transform.localScale = new Vector3(-1, 1, 1);
 
@@ -1558,13 +1558,13 @@ public class PlayerController : MonoBehaviour {
     {
         if (isright)
         {
-            GameObject eff = Instantiate(Effskill1Cloud, transform.position + new Vector3(0.2f, 0.5f, 0), Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill1Cloud, transform.position + new Vector3(0.2f, 0.5f, 0), Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 400);
             eff.transform.localScale = new Vector3(-1.2f, 1.2f, 1);
         }
         else
         {
-            GameObject eff = Instantiate(Effskill1Cloud, transform.position + new Vector3(-0.2f, 0.5f, 0), Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill1Cloud, transform.position + new Vector3(-0.2f, 0.5f, 0), Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (-Vector2.right * 400);
             eff.transform.localScale = new Vector3(1.2f, 1.2f, 1);
         }
@@ -1584,7 +1584,7 @@ public class PlayerController : MonoBehaviour {
         }
         if (isright)
         {
-            GameObject eff = Instantiate(Bullet2Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Bullet2Cross, attackOfCross.position, Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 400);
             eff.transform.localScale = new Vector3(-1, 1, 1);
             // This bullet lives 0.6 s against 1 s for the basic one, with the same force of 400.
@@ -1592,7 +1592,7 @@ public class PlayerController : MonoBehaviour {
         }
         else
         {
-            GameObject eff = Instantiate(Bullet2Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Bullet2Cross, attackOfCross.position, Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (- Vector2.right * 400);
             eff.transform.localScale = new Vector3(1, 1, 1);
             Destroy(eff, 0.6f);
@@ -1608,14 +1608,14 @@ public class PlayerController : MonoBehaviour {
         }
         if (isright)
         {
-			GameObject eff = Instantiate(Bullet1Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+			GameObject eff = Instantiate(Bullet1Cross, attackOfCross.position, Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 400);
             eff.transform.localScale = new Vector3(1, 1, 1);
             Destroy(eff, 1f);
         }
         else
         {
-            GameObject eff = Instantiate(Bullet1Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Bullet1Cross, attackOfCross.position, Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (- Vector2.right * 400);
             eff.transform.localScale = new Vector3(-1, 1, 1);
             Destroy(eff, 1f);
@@ -1626,13 +1626,13 @@ public class PlayerController : MonoBehaviour {
     {
         if (isright)
         {
-            GameObject eff = Instantiate(Effskill1Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill1Cross, attackOfCross.position, Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (Vector2.right * 400);
             eff.transform.localScale = new Vector3(1, 1, 1);
         }
         else
         {
-            GameObject eff = Instantiate(Effskill1Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill1Cross, attackOfCross.position, Quaternion.identity);
 			eff.GetComponent<Rigidbody2D> ().AddForce (- Vector2.right * 400);
             eff.transform.localScale = new Vector3(-1, 1, 1);
         }
@@ -1647,7 +1647,7 @@ public class PlayerController : MonoBehaviour {
         if (isright)
         {
             GetComponent<Rigidbody2D>().velocity = (-Vector2.right) * 3f;
-            GameObject eff = Instantiate(Effskill2Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill2Cross, attackOfCross.position, Quaternion.identity);
             // The angle cycles with countskillCross: (0.7,-1), (1.8,-1.6), then (3,-2), each times
             // 400.
             if (countskillCross % 3 == 0)
@@ -1666,7 +1666,7 @@ public class PlayerController : MonoBehaviour {
         else
         {
             GetComponent<Rigidbody2D>().velocity = (Vector2.right) * 3f;
-            GameObject eff = Instantiate(Effskill22Cross, attackOfCross.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill22Cross, attackOfCross.position, Quaternion.identity);
             if (countskillCross % 3 == 0)
             {
                 eff.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.7f, -1f) * 400);
@@ -1813,14 +1813,14 @@ public class PlayerController : MonoBehaviour {
     {
         if (isright)
         {
-            GameObject eff = Instantiate(Effatk5Zed, AttackZed.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effatk5Zed, AttackZed.position, Quaternion.identity);
             eff.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
             eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
             Destroy(eff, 0.35f);
         }
         else
         {
-            GameObject eff = Instantiate(Effatk5Zed, AttackZed.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effatk5Zed, AttackZed.position, Quaternion.identity);
             eff.GetComponent<Rigidbody2D>().AddForce((-Vector2.right) * 500);
             eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
             Destroy(eff, 0.35f);
@@ -1830,13 +1830,13 @@ public class PlayerController : MonoBehaviour {
     {
         if (isright)
         {
-            GameObject eff = Instantiate(Effskill1Zed, AttackZed.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill1Zed, AttackZed.position, Quaternion.identity);
             eff.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
             eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
         }
         else
         {
-            GameObject eff = Instantiate(Effskill1Zed, AttackZed.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(Effskill1Zed, AttackZed.position, Quaternion.identity);
             eff.GetComponent<Rigidbody2D>().AddForce((-Vector2.right) * 500);
             eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
         }
@@ -1970,9 +1970,9 @@ public class PlayerController : MonoBehaviour {
         for (int i = 1; i < 6; i++)
         {
             AudioController.Instance.SoundPlayerSkillCloud2();
-            GameObject eff1 = Instantiate(Effskill2Cloud, transform.position + new Vector3(i, 1f, 0), Quaternion.identity) as GameObject;
+            GameObject eff1 = Instantiate(Effskill2Cloud, transform.position + new Vector3(i, 1f, 0), Quaternion.identity);
             Destroy(eff1, 0.55f);
-            GameObject eff2 = Instantiate(Effskill2Cloud, transform.position + new Vector3((-1) * i, 1f, 0), Quaternion.identity) as GameObject;
+            GameObject eff2 = Instantiate(Effskill2Cloud, transform.position + new Vector3((-1) * i, 1f, 0), Quaternion.identity);
             Destroy(eff2, 0.55f);
             yield return new WaitForSeconds(0.4f);
         }
@@ -1983,13 +1983,13 @@ public class PlayerController : MonoBehaviour {
     /// </summary>
     IEnumerator spawnKatanas()
     {
-        GameObject eff3 = Instantiate(Effskill2Katana, transform.position + new Vector3(0, 3f, 0), Quaternion.identity) as GameObject;
+        GameObject eff3 = Instantiate(Effskill2Katana, transform.position + new Vector3(0, 3f, 0), Quaternion.identity);
         Destroy(eff3, 1f);
         for (int i = 1; i < 8; i++)
         {
-            GameObject eff1 = Instantiate(Effskill2Katana, transform.position + new Vector3(i, 4f, 0), Quaternion.identity) as GameObject;
+            GameObject eff1 = Instantiate(Effskill2Katana, transform.position + new Vector3(i, 4f, 0), Quaternion.identity);
             Destroy(eff1, 1f);
-            GameObject eff2 = Instantiate(Effskill2Katana, transform.position + new Vector3((-1) * i, 4f, 0), Quaternion.identity) as GameObject;
+            GameObject eff2 = Instantiate(Effskill2Katana, transform.position + new Vector3((-1) * i, 4f, 0), Quaternion.identity);
             Destroy(eff2, 1f);
             yield return new WaitForSeconds(0.2f);
         }
@@ -2004,7 +2004,7 @@ public class PlayerController : MonoBehaviour {
         {
             for (int i = 1; i < 6; i++)
             {
-                GameObject eff1 = Instantiate(Effskill2Pike, transform.position + new Vector3(i, 0f, 0), Quaternion.identity) as GameObject;
+                GameObject eff1 = Instantiate(Effskill2Pike, transform.position + new Vector3(i, 0f, 0), Quaternion.identity);
                 eff1.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
                 Destroy(eff1, 0.4f);
                 yield return new WaitForSeconds(0.2f);
@@ -2014,7 +2014,7 @@ public class PlayerController : MonoBehaviour {
         {
             for (int i = 1; i < 6; i++)
             {
-                GameObject eff2 = Instantiate(Effskill2Pike, transform.position + new Vector3((-1) * i, 0f, 0), Quaternion.identity) as GameObject;
+                GameObject eff2 = Instantiate(Effskill2Pike, transform.position + new Vector3((-1) * i, 0f, 0), Quaternion.identity);
                 eff2.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
                 Destroy(eff2, 0.4f);
                 yield return new WaitForSeconds(0.2f);
@@ -2041,7 +2041,7 @@ public class PlayerController : MonoBehaviour {
 	public void OnclickHelpHealth(){
 		if (HealthMaxPlayer < healthLocal && GameManager.numberHealth>0) {
             GameManager.numberHealth--;
-			GameObject eff =Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0), EffOfBuffHealth.transform.rotation) as GameObject;
+			GameObject eff =Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0), EffOfBuffHealth.transform.rotation);
 			Destroy (eff, 1.5f);
             HealthMaxPlayer = HealthMaxPlayer + 4000;
             // At the cap the bar resets to full instead of adding the fraction, so it cannot pass
@@ -2064,7 +2064,7 @@ public class PlayerController : MonoBehaviour {
 	public void OnclickHelpHealth1(){
 		if (HealthMaxPlayer < healthLocal && GameManager.numberBigHealth>0) {
 			GameManager.numberBigHealth--;
-			GameObject eff =Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0), EffOfBuffHealth.transform.rotation) as GameObject;
+			GameObject eff =Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0), EffOfBuffHealth.transform.rotation);
 			Destroy (eff, 1.5f);
 			HealthMaxPlayer = HealthMaxPlayer + 20000;
 			if (HealthMaxPlayer > healthLocal)
