@@ -13,7 +13,7 @@ public class MapController : MonoBehaviour {
     public GameObject[] MapLevel;
     public GameObject[] MapLevelHard;
     public GameObject HandTutorial;
-	GameObject abc;
+	GameObject hand;
 	public GameObject Endless;
 	public GameObject EndlessTong;
     public tk2dTextMesh texhMeshTotalCoin;
@@ -81,8 +81,8 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
-            abc.GetComponent<HandController>().Move(3.2f);
+            hand = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
+            hand.GetComponent<HandController>().Move(3.2f);
             GameManager.indexVukhi = 4;
         }
         if (GameManager.Tutorial == 1)
@@ -91,8 +91,8 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
-            abc.GetComponent<HandController>().Move(-0.7f);
+            hand = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
+            hand.GetComponent<HandController>().Move(-0.7f);
             GameManager.levelUpgrade[4] = -1;
         }
         if (GameManager.Tutorial == 2)
@@ -100,8 +100,8 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
-            abc.GetComponent<HandController>().Move(3.2f);
+            hand = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
+            hand.GetComponent<HandController>().Move(3.2f);
         }
         // Step 3 shows the shop hand only once at least 9000 coins are held.
         if (GameManager.Tutorial == 3 && GameManager.TotalCoin >= 9000)
@@ -109,8 +109,8 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            abc = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
-            abc.GetComponent<HandController>().Move(-0.7f);
+            hand = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
+            hand.GetComponent<HandController>().Move(-0.7f);
         }
     }
     void Update()
@@ -126,14 +126,14 @@ public class MapController : MonoBehaviour {
         GameManager.map = _index;
         if (GameManager.Tutorial == 0)
         {
-            Destroy(abc);
+            Destroy(hand);
             // Invoke names the method as a string, so renaming HandHand or HandHand1 breaks this
             // without a compile error.
             Invoke("HandHand", 1.3f);
         }
         if (GameManager.Tutorial == 2)
         {
-            Destroy(abc);
+            Destroy(hand);
             Invoke("HandHand1", 1.3f);
         }
     }
@@ -146,13 +146,13 @@ public class MapController : MonoBehaviour {
 
     void HandHand()
     {
-        abc = Instantiate(HandTutorial, new Vector3(-2.65f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
-        abc.GetComponent<HandController>().Move(1.7f);
+        hand = Instantiate(HandTutorial, new Vector3(-2.65f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
+        hand.GetComponent<HandController>().Move(1.7f);
     }
     void HandHand1()
     {
-        abc = Instantiate(HandTutorial, new Vector3(-1.26f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
-        abc.GetComponent<HandController>().Move(1.7f);
+        hand = Instantiate(HandTutorial, new Vector3(-1.26f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
+        hand.GetComponent<HandController>().Move(1.7f);
     }
 
     public void onClickShop()

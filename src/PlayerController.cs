@@ -105,17 +105,17 @@ public class PlayerController : MonoBehaviour {
 
 		// Loads prefab Resources/Player/<idWp> and parents it at the player's origin. Weapons 5, 6
 		// and 9 need a Special component on it for the fields set below.
-		GameObject eff = Instantiate(Resources.Load("Player/"+ idWp)) as GameObject;
-		eff.transform.parent=transform;
-		eff.transform.localPosition = Vector3.zero;
+		GameObject weapon = Instantiate(Resources.Load("Player/"+ idWp)) as GameObject;
+		weapon.transform.parent=transform;
+		weapon.transform.localPosition = Vector3.zero;
 		// Only these weapons fill attackOfCross, AttackZed or EffDragCloud; the rest leave them
 		// null. Code using them is gated on the same weapon index.
 		if (idWp == 6) {
-			attackOfCross = eff.GetComponent<Special>().pointAtk;
+			attackOfCross = weapon.GetComponent<Special>().pointAtk;
 		} else if (idWp==9) {
-			AttackZed = eff.GetComponent<Special>().pointAtk;
+			AttackZed = weapon.GetComponent<Special>().pointAtk;
 		} else if (idWp == 5) {
-			EffDragCloud = eff.GetComponent<Special>().EffSpecial;
+			EffDragCloud = weapon.GetComponent<Special>().EffSpecial;
 		}
 		skeletonAnimationHead = GetComponentInChildren<SkeletonAnimation> ();
 		// Complete resets combo and skill state when an action animation ends. Event delivers the
