@@ -83,17 +83,17 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
             hand = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
             hand.GetComponent<HandController>().Move(3.2f);
-            GameManager.indexVukhi = 4;
+            GameManager.indexVukhi = (int)TYPEWP.KATANA_HACBANG;
         }
         if (GameManager.Tutorial == 1)
         {
-            GameManager.indexVukhi = 0;
+            GameManager.indexVukhi = (int)TYPEWP.DAO;
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
             hand = Instantiate(HandTutorial, new Vector3(5, -1f, 0), Quaternion.Euler(0, 0, 130));
             hand.GetComponent<HandController>().Move(-0.7f);
-            GameManager.levelUpgrade[4] = -1;
+            GameManager.levelUpgrade[(int)TYPEWP.KATANA_HACBANG] = -1;
         }
         if (GameManager.Tutorial == 2)
         {

@@ -60,11 +60,11 @@ public class MenuController : MonoBehaviour
         Invoke("MoveCloud", 1.5f);
         if (GameManager.Tutorial == 0)
         {
-            GameManager.levelUpgrade[4] = 5;
+            GameManager.levelUpgrade[(int)TYPEWP.KATANA_HACBANG] = 5;
         }
         if (GameManager.Tutorial == 1)
         {
-            GameManager.levelUpgrade[6] = -1;
+            GameManager.levelUpgrade[(int)TYPEWP.GUN] = -1;
         }
     }
     void OnclickStart()

@@ -110,11 +110,11 @@ public class PlayerController : MonoBehaviour {
 		weapon.transform.localPosition = Vector3.zero;
 		// Only these weapons fill attackOfCross, AttackZed or EffDragCloud; the rest leave them
 		// null. Code using them is gated on the same weapon index.
-		if (idWp == 6) {
+		if (idWp == (int)TYPEWP.GUN) {
 			attackOfCross = weapon.GetComponent<Special>().pointAtk;
-		} else if (idWp==9) {
+		} else if (idWp == (int)TYPEWP.BUT) {
 			AttackZed = weapon.GetComponent<Special>().pointAtk;
-		} else if (idWp == 5) {
+		} else if (idWp == (int)TYPEWP.KATANA_PHONGTHAN) {
 			EffDragCloud = weapon.GetComponent<Special>().EffSpecial;
 		}
 		skeletonAnimationHead = GetComponentInChildren<SkeletonAnimation> ();
@@ -238,7 +238,7 @@ public class PlayerController : MonoBehaviour {
                 chuyen = false;
                 // EffDragCloud exists only for weapon 5, and its trail hides whenever the player
                 // stands.
-                if (GameManager.indexVukhi == 5)
+                if (GameManager.indexVukhi == (int)TYPEWP.KATANA_PHONGTHAN)
                 {
                     EffDragCloud.SetActive(false);
                 }
@@ -283,7 +283,7 @@ public class PlayerController : MonoBehaviour {
                 {
                     // For weapon 8, isAtk4 blocks OnclickAttack until this final hit's animation
                     // completes.
-                    if (idWp == 8) {
+                    if (idWp == (int)TYPEWP.RIU) {
                         isAtk4 = true;
                     }
                     // comboStep reaches 4 after four "chuyen" events, so AnimationName[9] is the
@@ -366,7 +366,7 @@ public class PlayerController : MonoBehaviour {
         if (!skill2 && !isSlide && !attack && !isGhost) {
             skill1 = true;
             StartCoroutine(countDownSkill1());
-            if (idWp == 9) {
+            if (idWp == (int)TYPEWP.BUT) {
                 PlayerPhanThan.GetComponent<PlayerZedController>().OnclickSkill1();
             }
         }
@@ -381,7 +381,7 @@ public class PlayerController : MonoBehaviour {
         if (!skill1 && !isSlide && !attack && !isGhost) {
             skill2 = true;
             StartCoroutine(countDownSkill2());
-            if (idWp == 9) {
+            if (idWp == (int)TYPEWP.BUT) {
                 PlayerPhanThan.GetComponent<PlayerZedController>().OnclickSkill2();
             }
         }
@@ -400,9 +400,9 @@ public class PlayerController : MonoBehaviour {
             attack = true;
 			GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             isComplete = false;
-            if (idWp == 9) {
+            if (idWp == (int)TYPEWP.BUT) {
                 PlayerPhanThan.GetComponent<PlayerZedController>().OnclickAttack();
-            } else if (idWp == 5) {
+            } else if (idWp == (int)TYPEWP.KATANA_PHONGTHAN) {
                 EffDragCloud.SetActive(false);
             }
         }
@@ -439,10 +439,10 @@ public class PlayerController : MonoBehaviour {
     public void Playergoleft()
 	{
 		go = 0;
-        if (idWp==5) {
+        if (idWp == (int)TYPEWP.KATANA_PHONGTHAN) {
             EffDragCloud.SetActive(true);
         }
-        else if (idWp==9) {
+        else if (idWp == (int)TYPEWP.BUT) {
             PlayerPhanThan.GetComponent<PlayerZedController>().Playergoleft();
             PlayerPhanThan.GetComponent<PlayerZedController>().isright = false;
         }
@@ -458,10 +458,10 @@ public class PlayerController : MonoBehaviour {
     public void Playergoright()
     {
         go = 1;
-        if (idWp==5) {
+        if (idWp == (int)TYPEWP.KATANA_PHONGTHAN) {
             EffDragCloud.SetActive(true);
         }
-        else if (idWp==9) {
+        else if (idWp == (int)TYPEWP.BUT) {
             PlayerPhanThan.GetComponent<PlayerZedController>().Playergoright();
             PlayerPhanThan.GetComponent<PlayerZedController>().isright = true;
         }
@@ -494,7 +494,7 @@ public class PlayerController : MonoBehaviour {
     public void PlayerIdle()
     {
         go = -1;
-        if (GameManager.indexVukhi==9) {
+        if (GameManager.indexVukhi == (int)TYPEWP.BUT) {
             PlayerPhanThan.GetComponent<PlayerZedController>().PlayerIdle();
         }
     }
