@@ -80,9 +80,9 @@ public class MenuController : MonoBehaviour
     {
         AudioController.Instance.SoundKatanaStartGame();
         Cloud.transform.DOMoveX(1.95f, .25f).SetEase(Ease.OutCirc);
-        Invoke("ChangecolorLogo", 1);
+        Invoke("EnableStartGame", 1);
     }
-    void ChangecolorLogo()
+    void EnableStartGame()
     {
         StartGame.GetComponent<Collider>().enabled = true;
     }
