@@ -22,4 +22,17 @@ public class ResultTests : Play
         Game.Wait(0.1f);
         Assert.Equal("SelectMap", Engine.SceneName);
     }
+
+    [Fact]
+    public void ReplayFromTheResultsStartsTheStageAgain()
+    {
+        StartPlayed(keyStage: 50, level: 1, weapon: 0);
+        ToStage(5, 50);
+        WaitFor(() => GameObject.Find("Lose panel") != null, 60);
+        Tap("btn-replay");
+        Game.Wait(0.5f);
+        Assert.Equal("Gameplay", Engine.SceneName);
+        Assert.Null(GameObject.Find("Lose panel"));
+        Assert.Equal(1, Health);
+    }
 }
